@@ -1,0 +1,106 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+
+public class SoundManager : MonoBehaviour {
+
+	public AudioSource eventSoundSource;
+    public AudioSource clickSoundSource;
+    public AudioSource musicDay;
+    public AudioSource musicDayMelody;
+    public AudioSource musicNight;
+    public AudioSource musicTension1;
+    public AudioSource musicTension2;
+    private bool tensionOn;
+
+    public AudioSource soundRain;
+    public AudioSource soundWind;
+
+    public List<AudioClip> eventSoundClips = new List<AudioClip>();
+
+    private enum TransitionType
+    {
+        off, on
+    }
+
+    public void Awake()
+    {
+        // Night and tension tracks start muted, so only the day tracks are heard until a
+        // transition happens.
+        musicNight.volume = 0;
+        musicTension1.volume = 0;
+        musicTension2.volume = 0;
+        tensionOn = false;
+    }
+
+    public void Loop()
+    {
+        if ( Input.GetMouseButtonDown( 0 ) )
+        {
+            clickSoundSource.Play();
+        }
+    }
+
+    public void MakeMusicTransition(MusicTransitionType inType)
+    {
+        switch (inType)
+        {
+            case MusicTransitionType.DayToNight:             
+                StartCoroutine(FadeMusic(musicDay, TransitionType.off));
+                StartCoroutine(FadeMusic(musicDayMelody, TransitionType.off));
+                StartCoroutine(FadeMusic(musicNight, TransitionType.on));
+                break;
+            case MusicTransitionType.NightToDay:
+                // While tension is on, the day base track stays down at dawn, so the tension
+                // tracks are not mixed with it.
+                if(!tensionOn)
+                {
+                    StartCoroutine(FadeMusic(musicDay, TransitionType.on));
+                }
+                StartCoroutine(FadeMusic(musicDayMelody, TransitionType.on));
+                StartCoroutine(FadeMusic(musicNight, TransitionType.off));
+                break;
+            case MusicTransitionType.PeacefulToTension:
+                // Tension music changes are ignored until the tutorial is finished, and tensionOn
+                // stays unchanged in the meantime.
+                if (AchievementManager.tutorialFinished)
+                {
+                    tensionOn = true;
+                    StartCoroutine(FadeMusic(musicDayMelody, TransitionType.off));
+                    StartCoroutine(FadeMusic(musicTension1, TransitionType.on));
+                    StartCoroutine(FadeMusic(musicTension2, TransitionType.on));
+                }
+                break;
+            case MusicTransitionType.TensionToPeaceful:
+                if (AchievementManager.tutorialFinished)
+                {
+                    tensionOn = false;
+                    StartCoroutine(FadeMusic(musicTension1, TransitionType.off));
+                    StartCoroutine(FadeMusic(musicTension2, TransitionType.off));
+                }
+                break;
+        }
+    }
+
+    /// <summary>
+    /// Fades run over about half a second and always start from full or from silence, not from the
+    /// current volume. The loop can end just short of 0 or 1, and fades started together on one
+    /// source overlap.
+    /// </summary>
+    IEnumerator FadeMusic(AudioSource inSource, TransitionType inTransition, float inFadeTime = .5f)
+    {
+        float startTime = Time.time;
+        while (startTime + inFadeTime > Time.time)
+        {
+            if (inTransition == TransitionType.on)
+            {
+                inSource.volume = Mathf.Lerp(0, 1, (Time.time - startTime) / inFadeTime);
+            }
+            else if (inTransition == TransitionType.off)
+            {
+                inSource.volume = Mathf.Lerp(1, 0, (Time.time - startTime) / inFadeTime);
+            }
+            yield return null;
+        }
+    }
+}
