@@ -69,6 +69,10 @@ public class AchievementManager
     //----------------------------------------------------------------------------
     private void DisplayActiveAchievement()
     {
+        if (currentlyActiveAchivement != null)
+        {
+            chef.Gui.currentAchievementText.text = currentlyActiveAchivement.myAchievementText;
+        }
     }
 
     // -------------------------------------------------------------------------------

@@ -12,6 +12,7 @@ public class Cactus : BerryBush
 	void Start ()
 	{
 		GameChef gameChef = GameObject.Find ("GameChef").GetComponent<GameChef> ();
+		chef = gameChef;
 		gameChef.Environment.cactiCount++;
 		berryAudioSource = GetComponent<AudioSource> ();
 	}

@@ -579,7 +579,7 @@ public class GUIManager : MonoBehaviour {
         geneIcons[10].GetComponent<GeneIconData>().SetMyDisplayedGene(inGeneList[5, 0]);
         geneIcons[11].GetComponent<GeneIconData>().SetMyDisplayedGene(inGeneList[5, 1]);
 
-        if (inSex == Sex.Male)
+        if (inSex == Sex.male)
         {
             this.animalSex.sprite = allSexIcons[1];
         }

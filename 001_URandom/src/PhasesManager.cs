@@ -39,6 +39,7 @@ public class PhasesManager
         phasesDict.Add( "EventPhase", newNightPhase );
         
         currentPhase = phasesDict[ "DayStartPhase" ];
+        foreach (Disk sceneDisk in Object.FindObjectsOfType<Disk>()) disk = sceneDisk;
 
         StartPhase();
     }
@@ -77,6 +78,7 @@ public class PhasesManager
     {
         Debug.Log( this.currentPhase + " end" );
         // The phase's End returns the next phase, which then starts at once.
+        if (disk != null) disk.Turn();
         this.currentPhase = this.currentPhase.End();
         this.StartPhase();
     }

@@ -1,0 +1,13 @@
+// The main scene (also registered as MainDevelopment1): world, GUI and decoration.
+public static class MainScene
+{
+	public static bool exhibitionBuild;
+
+	public static void Build()
+	{
+		GameChef chef = MainWorld.Build();
+		chef.Gui = MainGui.Build(chef);
+		MainDecor.Build(chef);
+		chef.exhibitionBuild = exhibitionBuild;
+	}
+}
