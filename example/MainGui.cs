@@ -38,8 +38,9 @@ public static class MainGui
 		SceneKit.Button("Button_GeneMenu", normal, gui.ButtonOpenGeneUnlocking);
 		SceneKit.Button("Button_Settings", normal, gui.HandleSettingsImage);
 
-		// Tutorial canvas: the active step's instruction and Skip Tutorial.
-		gui.tutorialTextDisplay = SceneKit.Obj("TutorialTextDisplay", tutorial);
+		// The active step's instruction stays in view when the tutorial's last night turns to the normal
+		// canvas; Skip Tutorial is on the tutorial canvas.
+		gui.tutorialTextDisplay = SceneKit.Obj("TutorialTextDisplay", ui);
 		gui.currentAchievementText = SceneKit.Add<Text>("TextCurrentAchievement", gui.tutorialTextDisplay.transform);
 		gui.currentlyDisplayedAchievement = SceneKit.Add<Image>("CurrentAchievement", tutorial);
 		SceneKit.Button("Button_SkipTutorial", tutorial, gui.ButtonSkipTutorial);

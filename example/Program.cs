@@ -213,7 +213,15 @@ public class Program
 	{
 		if (!b.interactable)
 			throw new CommandException(name + ": not interactable");
-		b.onClick.Invoke();
+		// Like the engine's UI, a script exception in a handler is logged and play goes on.
+		try
+		{
+			b.onClick.Invoke();
+		}
+		catch (Exception e)
+		{
+			Console.Error.WriteLine("Exception: " + e);
+		}
 	}
 
 	void ClickButton(string name)

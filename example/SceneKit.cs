@@ -53,7 +53,8 @@ public static class SceneKit
 				continue;
 			if (!typeof(UnityEngine.Object).IsAssignableFrom(f.FieldType) || f.GetValue(c) as UnityEngine.Object != null)
 				continue;
-			if (f.FieldType.IsAbstract || f.FieldType == typeof(MonoBehaviour))
+			// The game's own classes are the builder's to hand in.
+			if (f.FieldType.IsAbstract || f.FieldType.Assembly != typeof(GameObject).Assembly || f.FieldType == typeof(MonoBehaviour))
 				continue;
 			if (!typeof(Component).IsAssignableFrom(f.FieldType) && f.FieldType != typeof(GameObject))
 			{

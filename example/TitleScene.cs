@@ -8,7 +8,7 @@ public static class TitleScene
 	{
 		SceneKit.Obj("Startscreen").AddComponent<Startscreen>();
 		RectTransform title = Canvas("TitleCanvas", "Title");
-		RectTransform warning = Canvas("WarningCanvas", "This game is a student prototype. Have fun!");
+		RectTransform warning = Canvas("WarningCanvas", "Warning");
 		RectTransform credits = Canvas("CreditsCanvas", "Credits");
 
 		ButtonLoadGameScene play = SceneKit.Button("Play", title).gameObject.AddComponent<ButtonLoadGameScene>();
