@@ -51,6 +51,7 @@ public static class MainGui
 		gui.textEvents = SceneKit.Add<Text>("TextEvents", events);
 		gui.iconEvents = SceneKit.Add<Image>("IconEvents", events);
 		gui.buttonShowNextEvent = SceneKit.Button("Button_NextEvent", events, gui.ButtonShowNextEvents);
+		gui.buttonShowNextEvent.gameObject.SetActive(false);
 		gui.buttonCloseEvents = SceneKit.Button("Button_CloseEvents", events, gui.ButtonCloseEvents);
 		gui.restartGame = SceneKit.Button("Button_Restart", events, gui.ButtonRestartGame);
 		gui.restartGame.gameObject.SetActive(false);

@@ -60,9 +60,15 @@ public class Program
 		foreach (KeyCode k in Enum.GetValues(typeof(KeyCode)))
 			EngineHost.SetKey(k, false);
 		EngineHost.scroll = 0;
+		EngineHost.quitRequested = false;
 		EngineHost.mouseOver = EngineHost.pointerOver = null;
 		// The mouse rests in the middle of the screen, away from the borders that scroll the camera.
 		EngineHost.mousePosition = new Vector3(Screen.width / 2, Screen.height / 2, 0);
+		// A round still running ends first, as the game ends it before it loads a scene: its animals
+		// leave the static phase events.
+		GameObject running = GameObject.Find("GameChef");
+		if (running != null && running.GetComponent<GameChef>().Phases != null)
+			running.GetComponent<GameChef>().Phases.EndRound();
 		EngineHost.LoadScene(scene);
 		return new Program(output);
 	}

@@ -213,6 +213,6 @@ namespace UnityEngine {
 		public static float scroll { get { return scrollNext; } set { scrollNext = value; } }
 		public static GameObject mouseOver { get; set; }
 		public static GameObject pointerOver { get; set; }
-		public static bool quitRequested { get; internal set; }
+		public static bool quitRequested { get; set; }
 	}
 }

@@ -1,0 +1,90 @@
+using UnityEngine;
+using Xunit;
+
+public class CameraTests
+{
+	static Vector3 Pos(string name)
+	{
+		return Game.Get<Transform>(name).position;
+	}
+
+	// Job 19: keys, arrows, the screen border and a middle drag move the rig's target; R, F and the
+	// wheel zoom (the rig's scale), Q and E pan (its yaw).
+	[Fact]
+	public void RigMovesZoomsAndPans()
+	{
+		var g = new Game("Main", seed: 1);
+		g.Do("frames 30");
+		Vector3 start = Pos("CameraTarget");
+		g.Do("key W 10\nkey Left 10\nframes 10");
+		Vector3 p = Pos("CameraTarget");
+		Assert.True(p.z > start.z + 0.5f && p.x < start.x - 0.5f, "W and left: " + start + " -> " + p);
+		Assert.True(Pos("CameraRig").z > start.z, "the rig follows its target");
+		g.Do("mouse 1020 384\nframes 10\nmouse 512 384");
+		Vector3 q = Pos("CameraTarget");
+		Assert.True(q.x > p.x + 0.5f && Mathf.Abs(q.z - p.z) < 0.01f, "right border: " + p + " -> " + q);
+		g.Do("key Mouse2 10\nframes 5\nmouse 412 384\nframes 1\nframes 5");
+		Assert.Equal(q.x + 5, Pos("CameraTarget").x, 2);
+
+		CameraNew zoom = Game.Get<CameraNew>("Camera");
+		g.Do("key R 6\nframes 6");
+		Assert.Equal(0.8f, zoom.targetZoom, 3);
+		g.Do("scroll -1\nframes 1\nkey F 3\nframes 3");
+		Assert.Equal(0.8f + 5 / 30f + 0.1f, zoom.targetZoom, 3);
+		g.Do("frames 40");
+		Assert.Equal(zoom.targetZoom, Game.Get<Transform>("CameraRig").localScale.x, 1);
+		g.Do("key Q 20\nframes 20");
+		float yaw = Game.Get<Transform>("CameraRig").eulerAngles.y;
+		Assert.True(yaw > 1 && yaw < 90, "Q pans: " + yaw);
+		g.Do("key E 60\nframes 60");
+		yaw = Game.Get<Transform>("CameraRig").eulerAngles.y;
+		Assert.True(yaw > 270, "E pans back: " + yaw);
+		Assert.Equal("", g.Exceptions());
+	}
+
+	// Job 19: the rig starts at the start animal (z 1.5 times the field's); the follow point eases to the tribe.
+	[Fact]
+	public void StartsAtAnimalAndFollowsTribe()
+	{
+		var g = new Game("Main", seed: 1);
+		g.Do("frames 1");
+		Vector3 field = Game.Get<Animal>("@Adam").myField.transform.position;
+		Assert.Equal(new Vector3(field.x, 0, field.z * 1.5f), Pos("CameraRig"));
+		float before = Vector3.Distance(Pos("TribeFollow"), field);
+		g.Do("frames 60");
+		Assert.True(Vector3.Distance(Pos("TribeFollow"), field) < before * 0.2f, "follows: " + Pos("TribeFollow") + " " + field);
+	}
+
+	// Job 19: KameraBewegen in mouse mode, switched on in place of the rig (in Main it is off, as the two
+	// fight): Tab eases into the overview and back.
+	[Fact]
+	public void TabOverview()
+	{
+		var g = new Game("Main", seed: 1);
+		KameraBewegen old = Game.Get<KameraBewegen>("ReferenceCamera");
+		old.tribeFollowMode = false;
+		old.enabled = true;
+		Game.Get<CameraBaseWASD>("CameraRig").enabled = false;
+		Game.Get<CameraNew>("Camera").enabled = false;
+		g.Do("frames 2\nkey Tab\nframes 15");
+		Transform cam = Camera.main.transform;
+		Assert.Equal(40f, cam.position.y, 2);
+		Assert.Equal(-20f, cam.position.z, 2);
+		Assert.Equal(50f, cam.eulerAngles.x, 2);
+		// A Tab during the way back is ignored.
+		g.Do("key Tab\nframes 3\nkey Tab\nframes 15");
+		Assert.Equal(37f, cam.eulerAngles.x, 2);
+		Assert.True(cam.position.y < 32.7f, "back down: " + cam.position);
+	}
+
+	// The rig's target stays in its area however long a key is held.
+	[Fact]
+	public void RigStaysInItsArea()
+	{
+		var g = new Game("Main", seed: 1);
+		g.Do("frames 30\nkey W 120\nkey D 120\nframes 120");
+		CameraBaseWASD rig = Game.Get<CameraBaseWASD>("CameraRig");
+		Assert.Equal(new Vector3(rig.maxX, Pos("CameraTarget").y, rig.maxZ), Pos("CameraTarget"));
+		Assert.True(Pos("CameraRig").x <= rig.maxX && Pos("CameraRig").z <= rig.maxZ);
+	}
+}
