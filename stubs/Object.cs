@@ -67,6 +67,11 @@ namespace UnityEngine {
 			return found.ToArray();
 		}
 
+		public static T FindObjectOfType<T>() where T : Object {
+			T[] found = FindObjectsOfType<T>();
+			return found.Length > 0 ? found[0] : null;
+		}
+
 		internal Object ShallowCopy() { Object o = (Object)MemberwiseClone(); o.destroyed = false; return o; }
 	}
 

@@ -14,11 +14,6 @@ static class Turns
 		return g;
 	}
 
-	public static Field F(int x, int y)
-	{
-		return Game.Chef.Environment.GetFieldFromFieldMap(x, y);
-	}
-
 	// End Day, then play the night, taking each event dialog with Next or Close, until the next day's
 	// tasks (or game over). Hands back the dialogs seen: "Next: text" or "Close: text", one a line.
 	public static string EndDay(Game g)
@@ -62,9 +57,9 @@ public class DayNightTests
 		Game g = Turns.Start();
 		GameChef chef = Game.Chef;
 		Animal adam = Game.Get<Animal>("@Adam");
-		BerryBush bush = chef.Environment.SwitchField(Turns.F(17, 15), FieldObjectType.BerryBushGrass, true).GetBerryBush();
+		BerryBush bush = chef.Environment.SwitchField(Game.F(17, 15), FieldObjectType.BerryBushGrass, true).GetBerryBush();
 		bush.amountBerriesCollectable = 0;
-		chef.Environment.MeetCarnivore(Turns.F(16, 14));
+		chef.Environment.MeetCarnivore(Game.F(16, 14));
 		Turns.Calm();
 		Turns.Chance("rainChance", 100);
 		Turns.Chance("heatWaveChance", 100);
@@ -86,7 +81,7 @@ public class DayNightTests
 	public void BushesRegrowByTheNightsWeather()
 	{
 		Game g = Turns.Start();
-		BerryBush bush = Game.Chef.Environment.SwitchField(Turns.F(17, 15), FieldObjectType.BerryBushGrass, true).GetBerryBush();
+		BerryBush bush = Game.Chef.Environment.SwitchField(Game.F(17, 15), FieldObjectType.BerryBushGrass, true).GetBerryBush();
 		bush.amountBerriesCollectable = 0;
 		Turns.Calm();
 		Turns.Chance("draughtChance", 100);

@@ -7,11 +7,6 @@ using Xunit;
 // Field_18_15 a covered field beyond it.
 public class FieldTaskTests
 {
-	static Field F(int x, int y)
-	{
-		return Game.Chef.Environment.GetFieldFromFieldMap(x, y);
-	}
-
 	static string[] FieldsWithButtons()
 	{
 		return Object.FindObjectsOfType<ButtonTask>().Where(b => b.myField != null && b.gameObject.activeInHierarchy)
@@ -37,7 +32,7 @@ public class FieldTaskTests
 		Assert.Contains("AnimalMovement: active \"5\"", shown);
 		Assert.Contains("ImmunityLetter1: active \"Y\"", shown);
 		Assert.Equal("SexMale", Game.Get<UnityEngine.UI.Image>("AnimalSex").sprite.name);
-		string[] around = Game.Chef.Environment.GetDirectFieldNeighbours(F(16, 15)).Select(f => f.name).OrderBy(n => n).ToArray();
+		string[] around = Game.Chef.Environment.GetDirectFieldNeighbours(Game.F(16, 15)).Select(f => f.name).OrderBy(n => n).ToArray();
 		Assert.Equal(around, FieldsWithButtons());
 
 		g.Do("click @Adam\nframes 2");
@@ -55,20 +50,20 @@ public class FieldTaskTests
 	public void MoveMakesNearbyMoleHide()
 	{
 		Game g = Start(out Animal adam);
-		Game.Chef.Environment.SwitchField(F(18, 15), FieldObjectType.RabbitBurrow, true);
+		Game.Chef.Environment.SwitchField(Game.F(18, 15), FieldObjectType.RabbitBurrow, true);
 		g.Do("frames 2");
 		Prey_Rabbit mole = Game.Chef.Environment.allMoles.Single();
-		mole.mySightField = F(17, 15);
-		Assert.NotNull(F(18, 15).preyOnMe);
+		mole.mySightField = Game.F(17, 15);
+		Assert.NotNull(Game.F(18, 15).preyOnMe);
 
 		g.Do("click @Adam\nframes 2\ntask Move Field_17_15\nframes 40");
-		Assert.Same(F(17, 15), adam.myField);
-		Assert.Same(adam, F(17, 15).animalOnMe);
-		Assert.Null(F(16, 15).animalOnMe);
+		Assert.Same(Game.F(17, 15), adam.myField);
+		Assert.Same(adam, Game.F(17, 15).animalOnMe);
+		Assert.Null(Game.F(16, 15).animalOnMe);
 		Assert.Equal(1, adam.tasksPerformedToday);
 		Assert.Equal(19, Game.Chef.Ressources.berryCount);
 		Assert.True(mole.hidding && mole.isCautious);
-		Assert.Null(F(18, 15).preyOnMe);
+		Assert.Null(Game.F(18, 15).preyOnMe);
 		Assert.Equal("", g.Exceptions());
 	}
 
@@ -111,9 +106,9 @@ public class FieldTaskTests
 	public void CollectBerriesAndCactus()
 	{
 		Game g = Start(out Animal adam);
-		BerryBush bush = Game.Chef.Environment.SwitchField(F(17, 15), FieldObjectType.BerryBushGrass, true).GetBerryBush();
-		F(15, 15).floorType = FieldFloorType.Savanna;
-		Cactus cactus = (Cactus)Game.Chef.Environment.SwitchField(F(15, 15), FieldObjectType.Cactus, true).GetBerryBush();
+		BerryBush bush = Game.Chef.Environment.SwitchField(Game.F(17, 15), FieldObjectType.BerryBushGrass, true).GetBerryBush();
+		Game.F(15, 15).floorType = FieldFloorType.Savanna;
+		Cactus cactus = (Cactus)Game.Chef.Environment.SwitchField(Game.F(15, 15), FieldObjectType.Cactus, true).GetBerryBush();
 		g.Do("frames 2");
 		int left = bush.amountBerriesCollectable, taken = Mathf.Min(adam.valueCollecting, left);
 
@@ -135,8 +130,8 @@ public class FieldTaskTests
 		Game g = Start(out Animal adam);
 		adam.valueDigging = 3;
 		g.Do("click @Adam\nframes 2\ntask DigUpFood Field_17_15\nframes 90");
-		Assert.True(F(17, 15).HasObjectOfType(FieldObjectType.DugUp));
-		Assert.Contains(F(17, 15), Game.Chef.Environment.allDugUpFields);
+		Assert.True(Game.F(17, 15).HasObjectOfType(FieldObjectType.DugUp));
+		Assert.Contains(Game.F(17, 15), Game.Chef.Environment.allDugUpFields);
 		Assert.Equal(20 + 3 - 1, Game.Chef.Ressources.berryCount);
 		Assert.Equal("", g.Exceptions());
 	}
@@ -145,23 +140,23 @@ public class FieldTaskTests
 	public void HuntMole()
 	{
 		Game g = Start(out Animal adam);
-		Game.Chef.Environment.SwitchField(F(17, 15), FieldObjectType.RabbitBurrow, true);
+		Game.Chef.Environment.SwitchField(Game.F(17, 15), FieldObjectType.RabbitBurrow, true);
 		g.Do("frames 2");
 		Prey_Rabbit mole = Game.Chef.Environment.allMoles.Single();
-		mole.mySightField = F(15, 15);
+		mole.mySightField = Game.F(15, 15);
 		adam.valueStrength = 2;
 
 		// Adam steps on the watched field: the mole hides; he leaves: it peeks; one more move: it comes out.
 		g.Do("click @Adam\nframes 2\ntask Move Field_15_15\nframes 30");
 		Assert.True(mole.hidding && mole.isCautious);
-		Assert.Null(F(17, 15).preyOnMe);
+		Assert.Null(Game.F(17, 15).preyOnMe);
 		g.Do("task Move Field_16_15\nframes 30");
 		Assert.True(mole.hidding && !mole.isCautious);
-		Assert.Null(F(17, 15).preyOnMe);
+		Assert.Null(Game.F(17, 15).preyOnMe);
 		adam.tasksPerformedToday = 0;
 		g.Do("task Move Field_17_14\nframes 30");
 		Assert.False(mole.hidding);
-		Assert.Same(mole.gameObject, F(17, 15).preyOnMe);
+		Assert.Same(mole.gameObject, Game.F(17, 15).preyOnMe);
 
 		int berries = Game.Chef.Ressources.berryCount;
 		g.Do("task AttackPrey Field_17_15\nframes 90");
@@ -176,7 +171,7 @@ public class FieldTaskTests
 			Assert.Equal(day, PhasesManager.daysSurvived);
 		}
 		Assert.True(mole.gameObject.activeSelf);
-		Assert.Same(mole.gameObject, F(17, 15).preyOnMe);
+		Assert.Same(mole.gameObject, Game.F(17, 15).preyOnMe);
 		Assert.Equal("", g.Exceptions());
 	}
 }

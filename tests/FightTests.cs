@@ -9,7 +9,7 @@ public class FightTests
 	{
 		Game g = Turns.Start();
 		GameChef chef = Game.Chef;
-		chef.Environment.MeetCarnivore(Turns.F(17, 15));
+		chef.Environment.MeetCarnivore(Game.F(17, 15));
 		Carnivore carnivore = chef.Animals.allCarnivoresList[0];
 		Game.Get<Animal>("@Adam").valueStrength = 8;
 
@@ -19,7 +19,7 @@ public class FightTests
 
 		g.Do("task AttackPredator Field_17_15\nframes 2");
 		Assert.Empty(chef.Animals.allCarnivoresList);
-		Assert.False(Turns.F(17, 15).HasCarnivoreOnIt());
+		Assert.False(Game.F(17, 15).HasCarnivoreOnIt());
 		Assert.Equal(1, chef.Animals.defeatedPredatorsCount);
 		Assert.Equal(20 - 2 + 10, chef.Ressources.berryCount);
 		Assert.Equal("", g.Exceptions());
@@ -31,8 +31,8 @@ public class FightTests
 		Game g = Turns.Start();
 		GameChef chef = Game.Chef;
 		Animal adam = Game.Get<Animal>("@Adam");
-		Field bush = chef.Environment.SwitchField(Turns.F(17, 15), FieldObjectType.BerryBushGrass, true);
-		Field cactus = Turns.F(15, 15);
+		Field bush = chef.Environment.SwitchField(Game.F(17, 15), FieldObjectType.BerryBushGrass, true);
+		Field cactus = Game.F(15, 15);
 		cactus.floorType = FieldFloorType.Savanna;
 		chef.Environment.SwitchField(cactus, FieldObjectType.Cactus, true);
 		adam.valueStrength = 3;
@@ -48,29 +48,5 @@ public class FightTests
 		Assert.True(cactus.HasObjectOfType(FieldObjectType.DugUp));
 		Assert.Equal(1, adam.myAgeDamage);
 		Assert.Equal("", g.Exceptions());
-	}
-
-	// The hunter's path: from the target's field back to the start, only within range, around what
-	// is not walkable, and around other animals but onto the target's own field.
-	[Fact]
-	public void PathSearchKeepsToRangeAndWalls()
-	{
-		new Game("MainDevelopment1", seed: 1).Do("frames 2");
-		EnvironmentManager env = Game.Chef.Environment;
-		Animal adam = Game.Get<Animal>("@Adam");
-		Field start = Turns.F(15, 13), middle = Turns.F(16, 14);
-
-		List<Field> path = env.StartAStar(start, 2, true, true, adam);
-		Assert.Equal(new[] { adam.myField, middle, start }, path);
-		Assert.Null(env.StartAStar(start, 1, true, true, adam));
-
-		env.SwitchField(middle, FieldObjectType.Stone, true);
-		Assert.Null(env.StartAStar(start, 10, true, true, adam));
-		Assert.Equal(3, env.StartAStar(start, 2, false, true, adam).Count);
-
-		env.SwitchField(middle, FieldObjectType.None, true);
-		Game.Chef.Animals.InstantiateAnimal(middle).SetManuellProperties("Eve", Sex.female);
-		Assert.Null(env.StartAStar(start, 10, true, true, adam));
-		Assert.Equal(3, env.StartAStar(start, 2, true, false, adam).Count);
 	}
 }

@@ -29,6 +29,11 @@ public class Game
 		get { return GameObject.Find("GameChef").GetComponent<GameChef>(); }
 	}
 
+	public static Field F(int x, int y)
+	{
+		return Chef.Environment.GetFieldFromFieldMap(x, y);
+	}
+
 	public static T Get<T>(string name) where T : Component
 	{
 		return Program.Find(name).GetComponent<T>();

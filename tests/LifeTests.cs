@@ -14,7 +14,7 @@ public class LifeTests
 	public void MateThenBirthOnANestThenGrowingUpAndAgeing()
 	{
 		Game g = Turns.Start();
-		Field nest = Game.Chef.Environment.SwitchField(Turns.F(17, 15), FieldObjectType.Nest, true);
+		Field nest = Game.Chef.Environment.SwitchField(Game.F(17, 15), FieldObjectType.Nest, true);
 		Animal adam = Game.Get<Animal>("@Adam"), eve = Eve(nest);
 
 		g.Do("frames 2\nclick @Adam\nframes 2\nhover @Eve\nframes 1\ntask Mate Field_17_15\nframes 2");
@@ -52,7 +52,7 @@ public class LifeTests
 
 		Game.Chef.Ressources.berryCount = 0;
 		g.Do("task Move Field_16_15\nframes 2");
-		Assert.Same(Turns.F(16, 15), adam.myField);
+		Assert.Same(Game.F(16, 15), adam.myField);
 		Assert.Equal(1, adam.myAgeDamage);
 		Assert.Equal(0, Game.Chef.Ressources.berryCount);
 	}
@@ -62,11 +62,11 @@ public class LifeTests
 	public void AgeingBoundaries()
 	{
 		Game g = Turns.Start();
-		Animal adam = Game.Get<Animal>("@Adam"), eve = Eve(Turns.F(17, 15));
+		Animal adam = Game.Get<Animal>("@Adam"), eve = Eve(Game.F(17, 15));
 		adam.myAge = 19;
 		eve.myAge = 17;
 		eve.myAgeDamage = 2;
-		Eve(Turns.F(16, 16));
+		Eve(Game.F(16, 16));
 
 		Turns.Calm();
 		Turns.EndDay(g);

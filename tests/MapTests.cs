@@ -6,11 +6,6 @@ using Xunit;
 // Job 2 (new game), the object draws of job 23, and the map rules of EnvironmentManager the jobs rest on.
 public class MapTests
 {
-	static Field F(int x, int y)
-	{
-		return Game.Chef.Environment.GetFieldFromFieldMap(x, y);
-	}
-
 	static string[] Names(IEnumerable<Field> fields)
 	{
 		return fields.Select(f => f.name).Distinct().OrderBy(n => n).ToArray();
@@ -106,13 +101,13 @@ public class MapTests
 	{
 		new Game("MainDevelopment1");
 		EnvironmentManager env = Game.Chef.Environment;
-		Assert.Equal(new[] { "Field_3_3", "Field_3_4", "Field_3_5", "Field_4_3", "Field_4_5", "Field_5_4" }, Names(env.GetDirectFieldNeighbours(F(4, 4))));
-		Assert.Equal(new[] { "Field_3_3", "Field_4_2", "Field_4_4", "Field_5_2", "Field_5_3", "Field_5_4" }, Names(env.GetDirectFieldNeighbours(F(4, 3))));
-		Assert.Equal(new[] { "Field_0_1", "Field_1_0" }, Names(env.GetDirectFieldNeighbours(F(0, 0))));
+		Assert.Equal(new[] { "Field_3_3", "Field_3_4", "Field_3_5", "Field_4_3", "Field_4_5", "Field_5_4" }, Names(env.GetDirectFieldNeighbours(Game.F(4, 4))));
+		Assert.Equal(new[] { "Field_3_3", "Field_4_2", "Field_4_4", "Field_5_2", "Field_5_3", "Field_5_4" }, Names(env.GetDirectFieldNeighbours(Game.F(4, 3))));
+		Assert.Equal(new[] { "Field_0_1", "Field_1_0" }, Names(env.GetDirectFieldNeighbours(Game.F(0, 0))));
 		int w = EnvironmentManager.fieldWidth - 1, h = EnvironmentManager.fieldHeight - 1;
-		Assert.Equal(Names(new[] { F(w - 1, h), F(w, h - 1) }.Concat(h % 2 == 0 ? new[] { F(w - 1, h - 1) } : new Field[0])), Names(env.GetDirectFieldNeighbours(F(w, h))));
-		Assert.Null(F(w + 1, 0));
-		Assert.Null(F(0, -1));
+		Assert.Equal(Names(new[] { Game.F(w - 1, h), Game.F(w, h - 1) }.Concat(h % 2 == 0 ? new[] { Game.F(w - 1, h - 1) } : new Field[0])), Names(env.GetDirectFieldNeighbours(Game.F(w, h))));
+		Assert.Null(Game.F(w + 1, 0));
+		Assert.Null(Game.F(0, -1));
 		// Every neighbour lies one field apart in the world, and the fields know their neighbours.
 		foreach (Field f in env.allFields)
 		{
@@ -133,7 +128,7 @@ public class MapTests
 		List<Field> two = env.GetFieldNeighbours(start, 1, false);
 		Assert.Equal(18, two.Count);
 		Assert.DoesNotContain(start, two);
-		Assert.Contains(F(18, 15), two);
+		Assert.Contains(Game.F(18, 15), two);
 		Assert.Equal(36, env.GetFieldNeighbours(start, 2, false).Count);
 		// Covered fields are not walkable: the spread stops at the explored start area.
 		Assert.Equal(Names(env.GetDirectFieldNeighbours(start)), Names(env.GetFieldNeighbours(start, 3, true)));
@@ -145,21 +140,21 @@ public class MapTests
 		Game g = new Game("MainDevelopment1");
 		EnvironmentManager env = Game.Chef.Environment;
 		Animal adam = Game.Get<Animal>("@Adam");
-		List<Field> path = env.StartAStar(F(19, 15), 5, false, false, adam);
-		Assert.Equal(new[] { F(16, 15), F(17, 15), F(18, 15), F(19, 15) }, path);
-		Assert.Null(env.StartAStar(F(19, 15), 2, false, false, adam));
+		List<Field> path = env.StartAStar(Game.F(19, 15), 5, false, false, adam);
+		Assert.Equal(new[] { Game.F(16, 15), Game.F(17, 15), Game.F(18, 15), Game.F(19, 15) }, path);
+		Assert.Null(env.StartAStar(Game.F(19, 15), 2, false, false, adam));
 		// Covered fields are skipped when not walkable: the way leads around them.
-		Assert.Null(env.StartAStar(F(19, 15), 5, true, false, adam));
-		Assert.Equal(3, env.StartAStar(F(18, 14), 5, true, false, adam).Count);
+		Assert.Null(env.StartAStar(Game.F(19, 15), 5, true, false, adam));
+		Assert.Equal(3, env.StartAStar(Game.F(18, 14), 5, true, false, adam).Count);
 
-		env.MeetCarnivore(F(17, 15));
-		Assert.Equal(3, env.StartAStar(F(18, 15), 5, false, false, adam).Count);
-		path = env.StartAStar(F(18, 15), 5, false, true, adam);
+		env.MeetCarnivore(Game.F(17, 15));
+		Assert.Equal(3, env.StartAStar(Game.F(18, 15), 5, false, false, adam).Count);
+		path = env.StartAStar(Game.F(18, 15), 5, false, true, adam);
 		Assert.Equal(4, path.Count);
-		Assert.DoesNotContain(F(17, 15), path);
+		Assert.DoesNotContain(Game.F(17, 15), path);
 		for (int i = 1; i < path.Count; i++)
 			Assert.Contains(path[i - 1], env.GetDirectFieldNeighbours(path[i]));
-		Assert.Null(env.StartAStar(F(18, 15), 2, false, true, adam));
+		Assert.Null(env.StartAStar(Game.F(18, 15), 2, false, true, adam));
 		Assert.Equal("", g.Exceptions());
 	}
 
@@ -169,9 +164,9 @@ public class MapTests
 		Game g = new Game("MainDevelopment1");
 		EnvironmentManager env = Game.Chef.Environment;
 		g.Do("frames 2");
-		Field field = F(18, 15);
+		Field field = Game.F(18, 15);
 		Assert.Contains(field, env.allTerritoryBorderFields);
-		Assert.DoesNotContain(F(19, 15), env.allTerritoryBorderFields);
+		Assert.DoesNotContain(Game.F(19, 15), env.allTerritoryBorderFields);
 		field.futureFieldObjectType = FieldObjectType.Stone;
 		Assert.Same(field, env.SwitchField(field, FieldObjectType.None, false));
 		Assert.Equal(FieldObjectType.Stone, field.fieldObjects.Single().objectType);
@@ -181,7 +176,7 @@ public class MapTests
 		Assert.Contains(field, env.allExploredFields);
 		Assert.DoesNotContain(field, env.allUnexploredFields);
 		Assert.DoesNotContain(field, env.allTerritoryBorderFields);
-		Assert.Contains(F(19, 15), env.allTerritoryBorderFields);
+		Assert.Contains(Game.F(19, 15), env.allTerritoryBorderFields);
 
 		env.SwitchField(field, FieldObjectType.DugUp, true);
 		Assert.Contains(field, env.allDugUpFields);

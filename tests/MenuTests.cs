@@ -9,13 +9,13 @@ public class MenuTests
 	{
 		Game g = Turns.Start();
 		GameChef chef = Game.Chef;
-		chef.Environment.SwitchField(Turns.F(17, 15), FieldObjectType.BerryBushGrass, true);
-		chef.Environment.SwitchField(Turns.F(14, 15), FieldObjectType.RabbitBurrow, true);
-		chef.Environment.MeetCarnivore(Turns.F(16, 14));
+		chef.Environment.SwitchField(Game.F(17, 15), FieldObjectType.BerryBushGrass, true);
+		chef.Environment.SwitchField(Game.F(14, 15), FieldObjectType.RabbitBurrow, true);
+		chef.Environment.MeetCarnivore(Game.F(16, 14));
 		Game.Get<Animal>("@Adam").valueStrength = 3;
 
 		Assert.Contains("TextTemperatureInfo: active \"15\"", g.Do("frames 2\nhover Field_16_16\nframes 1\nprint TextTemperatureInfo"));
-		Assert.Equal(Turns.F(16, 16).origPos.y + 0.1f, Turns.F(16, 16).transform.position.y, 3);
+		Assert.Equal(Game.F(16, 16).origPos.y + 0.1f, Game.F(16, 16).transform.position.y, 3);
 		Assert.Contains("\"Berry bush\"", g.Do("hover Field_17_15\nframes 1\nprint InfoOverlayName"));
 		Assert.Contains("\"Life Points: 15/15, Food + 10\"", g.Do("hover Carnivore(Clone)\nframes 1\nprint InfoOverlayText"));
 		Assert.Contains("\"Stag mole\"", g.Do("hover Mole\nframes 1\nprint InfoOverlayName"));
@@ -30,7 +30,7 @@ public class MenuTests
 		Assert.Contains("TaskButtonsBG: active", g.Do("button Button_Task_More(Clone)\nprint TaskButtonsBG"));
 		int options = 0;
 		foreach (ButtonTask b in Object.FindObjectsOfType<ButtonTask>())
-			if (b.isTaskSelection && b.myField == Turns.F(17, 15))
+			if (b.isTaskSelection && b.myField == Game.F(17, 15))
 				options++;
 		Assert.Equal(2, options);
 		Assert.Equal("", g.Exceptions());
@@ -92,7 +92,7 @@ public class MenuTests
 		Assert.Equal(shots.Length + 1, taken.Length);
 
 		g.Do("key c\nclick Field_18_15\nframes 2");
-		Assert.True(Turns.F(18, 15).IsExplored());
+		Assert.True(Game.F(18, 15).IsExplored());
 		g.Do("key m\nframes 2");
 		Assert.Empty(chef.Environment.allUnexploredFields);
 		g.Do("key z\nframes 1");

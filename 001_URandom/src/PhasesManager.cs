@@ -39,7 +39,7 @@ public class PhasesManager
         phasesDict.Add( "EventPhase", newNightPhase );
         
         currentPhase = phasesDict[ "DayStartPhase" ];
-        foreach (Disk sceneDisk in Object.FindObjectsOfType<Disk>()) disk = sceneDisk;
+        disk = Object.FindObjectOfType<Disk>();
 
         StartPhase();
     }
