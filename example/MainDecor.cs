@@ -42,13 +42,16 @@ public static class MainDecor
 		if (chef.Gui != null && chef.Gui.uiCamera == null)
 			chef.Gui.uiCamera = ui;
 
-		// The older camera style (KameraBewegen) drives the main camera too; it stays switched off
-		// here because it fights the rig.
+		// The older camera style (KameraBewegen: mouse drift, Tab overview) drives the main camera in
+		// place of the rig when the example is started with --kamera; the two would fight.
 		GameObject reference = SceneKit.Obj("ReferenceCamera");
 		reference.transform.position = new Vector3(0, 32.67f, -26.0853f);
 		reference.transform.eulerAngles = new Vector3(37, 0, 0);
 		reference.AddComponent<Camera>().enabled = false;
-		reference.AddComponent<KameraBewegen>().enabled = false;
+		KameraBewegen kamera = reference.AddComponent<KameraBewegen>();
+		kamera.tribeFollowMode = false;
+		kamera.enabled = MainScene.kameraBewegen;
+		wasd.enabled = zoomPan.enabled = !MainScene.kameraBewegen;
 
 		SceneKit.Obj("TribeFollow").AddComponent<FollowTribe>();
 	}

@@ -2,6 +2,7 @@
 public static class MainScene
 {
 	public static bool exhibitionBuild;
+	public static bool kameraBewegen;   // set by Program's --kamera
 
 	public static void Build()
 	{

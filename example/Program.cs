@@ -26,6 +26,8 @@ public class Program
 				seed = int.Parse(args[++i]);
 			else if (args[i] == "--exhibition")
 				exhibition = true;
+			else if (args[i] == "--kamera")
+				MainScene.kameraBewegen = true;
 			else
 				scene = args[i];
 		}

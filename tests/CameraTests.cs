@@ -55,17 +55,14 @@ public class CameraTests
 		Assert.True(Vector3.Distance(Pos("TribeFollow"), field) < before * 0.2f, "follows: " + Pos("TribeFollow") + " " + field);
 	}
 
-	// Job 19: KameraBewegen in mouse mode, switched on in place of the rig (in Main it is off, as the two
-	// fight): Tab eases into the overview and back.
+	// Job 19: KameraBewegen in mouse mode, started with --kamera in place of the rig: Tab eases into the
+	// overview and back.
 	[Fact]
 	public void TabOverview()
 	{
+		MainScene.kameraBewegen = true;
 		var g = new Game("Main", seed: 1);
-		KameraBewegen old = Game.Get<KameraBewegen>("ReferenceCamera");
-		old.tribeFollowMode = false;
-		old.enabled = true;
-		Game.Get<CameraBaseWASD>("CameraRig").enabled = false;
-		Game.Get<CameraNew>("Camera").enabled = false;
+		MainScene.kameraBewegen = false;
 		g.Do("frames 2\nkey Tab\nframes 15");
 		Transform cam = Camera.main.transform;
 		Assert.Equal(40f, cam.position.y, 2);
