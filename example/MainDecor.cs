@@ -39,8 +39,7 @@ public static class MainDecor
 
 		// The UI camera sees what the main camera sees: task buttons are placed by it.
 		Camera ui = SceneKit.Add<Camera>("UICamera", cam.transform);
-		if (chef.Gui != null && chef.Gui.uiCamera == null)
-			chef.Gui.uiCamera = ui;
+		chef.Gui.uiCamera = ui;
 
 		// The older camera style (KameraBewegen: mouse drift, Tab overview) drives the main camera in
 		// place of the rig when the example is started with --kamera; the two would fight.
@@ -111,8 +110,7 @@ public static class MainDecor
 			colors.fieldColorsTundra = new List<Color> { new Color(0.85f, 0.9f, 0.95f), new Color(0.8f, 0.85f, 0.9f), new Color(0.9f, 0.95f, 1f) };
 			go.AddComponent<FieldTurner>();
 		});
-		if (chef.Environment != null && chef.Environment.fieldPrefab != null)
-			floor.transform.SetParent(chef.Environment.fieldPrefab.transform, false);
+		floor.transform.SetParent(chef.Environment.fieldPrefab.transform, false);
 
 		// The wobbling quad over the map, weighted to four bones at its corners.
 		MeshGenerationTest wobble = SceneKit.Add<MeshGenerationTest>("WobbleMesh");

@@ -256,7 +256,7 @@ public static class MainWorld
 		foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
 		{
 			System.Type type = f.FieldType;
-			if (type.Assembly != typeof(GameObject).Assembly || type.IsAbstract || f.GetValue(c) as Object != null)
+			if (type.Assembly != typeof(GameObject).Assembly || f.GetValue(c) as Object != null)
 				continue;
 			if (type == typeof(GameObject))
 				f.SetValue(c, SceneKit.Obj(f.Name, c.transform));

@@ -117,7 +117,7 @@ public class Program
 		{
 			output.WriteLine(e.Message);
 		}
-		catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException || e is ArgumentNullException)
+		catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException)
 		{
 			output.WriteLine("bad command: " + line.Trim() + " (" + e.Message + ")");
 		}
@@ -143,8 +143,6 @@ public class Program
 			case "left": return KeyCode.LeftArrow;
 			case "right": return KeyCode.RightArrow;
 		}
-		if (name.Length == 1 && char.IsDigit(name[0]))
-			return KeyCode.Alpha0 + (name[0] - '0');
 		return (KeyCode)Enum.Parse(typeof(KeyCode), name, true);
 	}
 

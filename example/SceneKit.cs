@@ -1,6 +1,5 @@
 // Small helpers the scene builders share: they make objects the way the engine's scene files would.
 using System;
-using System.Collections;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
@@ -51,18 +50,11 @@ public static class SceneKit
 		{
 			if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null)
 				continue;
-			if (!typeof(UnityEngine.Object).IsAssignableFrom(f.FieldType) || f.GetValue(c) as UnityEngine.Object != null)
+			if (!typeof(Component).IsAssignableFrom(f.FieldType) && f.FieldType != typeof(GameObject) || f.GetValue(c) as UnityEngine.Object != null)
 				continue;
 			// The game's own classes are the builder's to hand in.
-			if (f.FieldType.IsAbstract || f.FieldType.Assembly != typeof(GameObject).Assembly || f.FieldType == typeof(MonoBehaviour))
+			if (f.FieldType.Assembly != typeof(GameObject).Assembly)
 				continue;
-			if (!typeof(Component).IsAssignableFrom(f.FieldType) && f.FieldType != typeof(GameObject))
-			{
-				// Art and sound: a blank placeholder.
-				if (f.FieldType.GetConstructor(Type.EmptyTypes) != null)
-					f.SetValue(c, Activator.CreateInstance(f.FieldType));
-				continue;
-			}
 			GameObject child = Obj(f.Name, c.transform);
 			if (f.FieldType == typeof(GameObject))
 				f.SetValue(c, child);

@@ -10,30 +10,24 @@ namespace UnityEngine {
 
 		public GameObject gameObject { get { return go; } internal set { go = value; } }
 		public Transform transform { get { return go == null ? null : go.transform; } }
-		public string tag { get { return go.tag; } set { go.tag = value; } }
 
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return go.GetComponent(type); }
 		public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive) { return go.GetComponentsInChildren<T>(includeInactive); }
 		public T GetComponentInParent<T>() { return go.GetComponentInParent<T>(); }
 		public Component GetComponentInParent(Type type) { return go.GetComponentInParent(type); }
 	}
 
 	public class Behaviour : Component {
 		public bool enabled = true;
-		public bool isActiveAndEnabled { get { return enabled && go != null && go.activeInHierarchy; } }
 	}
 
-	public class YieldInstruction {}
-
-	public sealed class WaitForSeconds : YieldInstruction {
+	public sealed class WaitForSeconds {
 		internal float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
-	public sealed class Coroutine : YieldInstruction {
+	public sealed class Coroutine {
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
 		internal string methodName;
@@ -62,7 +56,6 @@ namespace UnityEngine {
 			object y = routine.Current;
 			if (y is WaitForSeconds) { waitFor = y; resumeAt = Time.time + ((WaitForSeconds)y).seconds; }
 			else if (y is Coroutine) waitFor = y;
-			else if (y is IEnumerator) waitFor = owner.StartCoroutine((IEnumerator)y);
 		}
 	}
 

@@ -12,7 +12,6 @@ namespace UnityEngine {
 
 		public string tag = "Untagged";
 
-		public GameObject() : this("New Game Object") {}
 		public GameObject(string name) {
 			this.name = name;
 			t = new Transform();
@@ -64,7 +63,7 @@ namespace UnityEngine {
 			if (type == typeof(RectTransform)) return MakeRect();
 			if (type == typeof(Transform)) return t;
 			Component c = (Component)Activator.CreateInstance(type, true);
-			if (c is UI.Graphic || c is UI.Selectable || c is Canvas || c is UI.LayoutElement) MakeRect();
+			if (c is UI.Graphic || c is UI.Button || c is Canvas || c is UI.LayoutElement) MakeRect();
 			Attach(c);
 			Engine.AwakePending();
 			return c;
@@ -76,23 +75,21 @@ namespace UnityEngine {
 			return null;
 		}
 
-		public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
-		public T GetComponentInChildren<T>(bool includeInactive) {
-			T[] all = GetComponentsInChildren<T>(includeInactive);
+		public T GetComponentInChildren<T>() {
+			T[] all = GetComponentsInChildren<T>();
 			return all.Length > 0 ? all[0] : default(T);
 		}
 
-		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive) {
+		public T[] GetComponentsInChildren<T>() {
 			List<T> found = new List<T>();
-			Collect(t, includeInactive, found);
+			Collect(t, found);
 			return found.ToArray();
 		}
 
-		static void Collect<T>(Transform tr, bool includeInactive, List<T> found) {
-			if (!includeInactive && !tr.gameObject.activeInHierarchy) return;
+		static void Collect<T>(Transform tr, List<T> found) {
+			if (!tr.gameObject.activeInHierarchy) return;
 			foreach (Component c in tr.gameObject.components) if (!c.destroyed && c is T) found.Add((T)(object)c);
-			foreach (Transform child in tr.children) Collect(child, includeInactive, found);
+			foreach (Transform child in tr.children) Collect(child, found);
 		}
 
 		public T GetComponentInParent<T>() { return (T)(object)GetComponentInParent(typeof(T)); }

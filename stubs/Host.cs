@@ -106,7 +106,7 @@ namespace UnityEngine {
 			}
 			GameObject pointer = EngineHost.pointerOver ? EngineHost.pointerOver : null;
 			if (pointer != lastPointerOver) {
-				UnityEngine.EventSystems.PointerEventData data = new UnityEngine.EventSystems.PointerEventData(UnityEngine.EventSystems.EventSystem.current);
+				UnityEngine.EventSystems.PointerEventData data = new UnityEngine.EventSystems.PointerEventData();
 				if (lastPointerOver != null)
 					foreach (Component c in lastPointerOver.components.ToArray())
 						if (c is UnityEngine.EventSystems.IPointerExitHandler) Guard(() => ((UnityEngine.EventSystems.IPointerExitHandler)c).OnPointerExit(data));
@@ -136,14 +136,9 @@ namespace UnityEngine {
 				go.destroyed = true;
 				return;
 			}
-			Component comp = o as Component;
-			if (comp is Transform) return;
-			if (comp != null) {
-				if (comp.gameObject != null) comp.gameObject.components.Remove(comp);
-				DestroyComponent(comp);
-				return;
-			}
-			o.destroyed = true;
+			Component comp = (Component)o;
+			if (comp.gameObject != null) comp.gameObject.components.Remove(comp);
+			DestroyComponent(comp);
 		}
 
 		static void DestroyComponent(Component c) {
@@ -176,12 +171,7 @@ namespace UnityEngine {
 	public static class EngineHost {
 		static float scrollNext;
 
-		// Registering a name again replaces its builder and keeps its index.
-		public static void RegisterScene(string name, Action build) {
-			int i = Engine.scenes.FindIndex(p => p.Key == name);
-			if (i < 0) Engine.scenes.Add(new KeyValuePair<string, Action>(name, build));
-			else Engine.scenes[i] = new KeyValuePair<string, Action>(name, build);
-		}
+		public static void RegisterScene(string name, Action build) { Engine.scenes.Add(new KeyValuePair<string, Action>(name, build)); }
 
 		public static void LoadScene(string name) {
 			if (Engine.inFrame) Engine.pendingLoad = name;
@@ -196,7 +186,6 @@ namespace UnityEngine {
 
 		// Takes a built tree out of the scene: a template that is never found, awoken or updated.
 		public static void MakePrefab(GameObject go) {
-			go.transform.Attach(null, -1);
 			go.prefab = true;
 			Unlist(go.transform);
 		}
@@ -208,7 +197,6 @@ namespace UnityEngine {
 		}
 
 		public static void SetKey(KeyCode key, bool held) { Input.Hold(key, held); }
-		public static void SetMouseButton(int button, bool held) { Input.Hold((KeyCode)((int)KeyCode.Mouse0 + button), held); }
 		public static Vector3 mousePosition { get { return Input.mousePosition; } set { Input.mousePosition = value; } }
 		public static float scroll { get { return scrollNext; } set { scrollNext = value; } }
 		public static GameObject mouseOver { get; set; }

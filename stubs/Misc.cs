@@ -12,11 +12,8 @@ namespace UnityEngine {
 	}
 
 	public enum KeyCode {
-		None, Backspace, Tab, Return, Escape, Space,
-		Alpha0, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-		A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-		UpArrow, DownArrow, RightArrow, LeftArrow, LeftShift, RightShift, LeftControl, RightControl,
-		Mouse0, Mouse1, Mouse2
+		Tab, Escape, A, B, C, D, E, F, G, L, M, P, Q, R, S, U, W, Z,
+		UpArrow, DownArrow, RightArrow, LeftArrow, Mouse0, Mouse1, Mouse2
 	}
 
 	public static class Input {
@@ -27,17 +24,6 @@ namespace UnityEngine {
 		internal static void NextFrame() { before = now; now = new HashSet<KeyCode>(next); }
 
 		static KeyCode Named(string name) {
-			switch (name) {
-				case "up": return KeyCode.UpArrow;
-				case "down": return KeyCode.DownArrow;
-				case "left": return KeyCode.LeftArrow;
-				case "right": return KeyCode.RightArrow;
-				case "escape": return KeyCode.Escape;
-				case "space": return KeyCode.Space;
-				case "tab": return KeyCode.Tab;
-				case "return": return KeyCode.Return;
-			}
-			if (name.Length == 1 && char.IsDigit(name[0])) return KeyCode.Alpha0 + (name[0] - '0');
 			KeyCode k;
 			if (name.Length == 1 && Enum.TryParse(name.ToUpperInvariant(), out k)) return k;
 			throw new ArgumentException("Input Key named: " + name + " is unknown");
@@ -46,7 +32,6 @@ namespace UnityEngine {
 		public static Vector3 mousePosition { get; internal set; }
 
 		public static bool GetKey(KeyCode key) { return now.Contains(key); }
-		public static bool GetKey(string name) { return GetKey(Named(name)); }
 		public static bool GetKeyDown(KeyCode key) { return now.Contains(key) && !before.Contains(key); }
 		public static bool GetKeyDown(string name) { return GetKeyDown(Named(name)); }
 		public static bool GetMouseButton(int button) { return GetKey(KeyCode.Mouse0 + button); }
@@ -64,7 +49,7 @@ namespace UnityEngine {
 		public static int height { get { return 768; } }
 	}
 
-	public enum RuntimePlatform { WindowsPlayer, OSXPlayer, LinuxPlayer, WebGLPlayer }
+	public enum RuntimePlatform { LinuxPlayer, WebGLPlayer }
 
 	public static class Application {
 		public static int loadedLevel { get; internal set; }
@@ -89,12 +74,10 @@ namespace UnityEngine {
 	public static class Resources {
 		public static Object Load(string path, Type systemTypeInstance) {
 			string name = path.Substring(path.LastIndexOf('/') + 1);
-			if (systemTypeInstance == typeof(GameObject)) { GameObject go = new GameObject(name); EngineHost.MakePrefab(go); return go; }
 			Object o = (Object)Activator.CreateInstance(systemTypeInstance, true);
 			o.name = name;
 			return o;
 		}
-		public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
 	}
 
 	public static class RenderSettings {
@@ -116,8 +99,7 @@ namespace UnityEngine {
 	}
 }
 
+// Only there for the scripts' using of the namespace.
 namespace UnityEngine.SceneManagement {
-	public static class SceneManager {
-		public static void LoadScene(string sceneName) { Application.LoadLevel(sceneName); }
-	}
+	public static class SceneManager {}
 }

@@ -12,10 +12,7 @@ namespace UnityEngine {
 	[AttributeUsage(AttributeTargets.Class)]
 	public sealed class ExecuteInEditMode : Attribute {}
 
-	public class UnityException : Exception {
-		public UnityException() {}
-		public UnityException(string message) : base(message) {}
-	}
+	public class UnityException : Exception {}
 
 	public class Object {
 		internal bool destroyed;
@@ -43,13 +40,8 @@ namespace UnityEngine {
 		public override int GetHashCode() { return base.GetHashCode(); }
 		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
-		public static Object Instantiate(Object original) { return Copy.Make(original, null, false, null, null); }
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Copy.Make(original, null, false, position, rotation); }
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) { return Copy.Make(original, parent, true, position, rotation); }
-		public static Object Instantiate(Object original, Transform parent) { return Copy.Make(original, parent, false, null, null); }
-		public static T Instantiate<T>(T original) where T : Object { return (T)Copy.Make(original, null, false, null, null); }
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Copy.Make(original, null, false, position, rotation); }
-		public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Copy.Make(original, parent, false, null, null); }
+		public static T Instantiate<T>(T original) where T : Object { return (T)Copy.Make(original, null, null); }
+		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Copy.Make(original, position, rotation); }
 
 		public static void Destroy(Object obj) { Destroy(obj, 0f); }
 		public static void Destroy(Object obj, float t) {
@@ -71,32 +63,23 @@ namespace UnityEngine {
 			T[] found = FindObjectsOfType<T>();
 			return found.Length > 0 ? found[0] : null;
 		}
-
-		internal Object ShallowCopy() { Object o = (Object)MemberwiseClone(); o.destroyed = false; return o; }
 	}
 
 	// Deep copy of an object tree, the way the engine copies its serialized fields.
 	static class Copy {
-		internal static Object Make(Object original, Transform parent, bool hasParent, Vector3? position, Quaternion? rotation) {
+		internal static Object Make(Object original, Vector3? position, Quaternion? rotation) {
 			if (ReferenceEquals(original, null) || original.destroyed) throw new ArgumentException("The Object you want to instantiate is null.");
-			GameObject srcRoot = original as GameObject;
-			if (srcRoot == null && original is Component) srcRoot = ((Component)original).gameObject;
-			if (srcRoot == null) {
-				Object o = original.ShallowCopy();
-				o.name = original.name + "(Clone)";
-				return o;
-			}
+			GameObject srcRoot = original as GameObject ?? ((Component)original).gameObject;
 			Dictionary<object, object> map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
 			List<KeyValuePair<Component, Component>> pairs = new List<KeyValuePair<Component, Component>>();
 			Vector3 worldPos = srcRoot.transform.position;
 			Quaternion worldRot = srcRoot.transform.rotation;
 			GameObject root = CopyObject(srcRoot, null, map, pairs);
-			foreach (KeyValuePair<Component, Component> p in pairs) CopyFields(p.Key, p.Value, p.Key.GetType(), map, 0);
+			foreach (KeyValuePair<Component, Component> p in pairs) CopyFields(p.Key, p.Value, map);
 			root.name = srcRoot.name + "(Clone)";
 			Transform t = root.transform;
-			if (parent != null) t.SetParent(parent, false);
 			if (position.HasValue) { t.position = position.Value; t.rotation = rotation.Value; }
-			else if (parent == null) { t.localPosition = worldPos; t.localRotation = worldRot; }
+			else { t.localPosition = worldPos; t.localRotation = worldRot; }
 			Engine.AwakePending();
 			return (Object)map[original];
 		}
@@ -129,44 +112,36 @@ namespace UnityEngine {
 			return f.IsPublic || f.IsDefined(typeof(SerializeField), false);
 		}
 
-		static void CopyFields(object src, object dst, Type type, Dictionary<object, object> map, int depth) {
-			for (Type t = type; t != null && t != typeof(Component) && t != typeof(object); t = t.BaseType) {
+		static void CopyFields(Component src, Component dst, Dictionary<object, object> map) {
+			for (Type t = src.GetType(); t != typeof(Component); t = t.BaseType) {
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
 					if (!Serialized(f)) continue;
 					object v;
-					if (CopyValue(f.GetValue(src), f.FieldType, map, depth, out v)) f.SetValue(dst, v);
+					if (CopyValue(f.GetValue(src), map, out v)) f.SetValue(dst, v);
 				}
 			}
 		}
 
-		static bool CopyValue(object v, Type type, Dictionary<object, object> map, int depth, out object result) {
+		static bool CopyValue(object v, Dictionary<object, object> map, out object result) {
 			result = v;
 			if (v == null) return true;
 			Object uo = v as Object;
 			if (uo != null) { object m; if (map.TryGetValue(uo, out m)) result = m; return true; }
 			if (v is string || v.GetType().IsValueType) return true;
-			if (depth > 7) return false;
 			if (v is Array) {
 				Array a = (Array)v;
 				if (a.Rank != 1) return false;
 				Type et = a.GetType().GetElementType();
 				Array na = Array.CreateInstance(et, a.Length);
-				for (int i = 0; i < a.Length; i++) { object e; if (CopyValue(a.GetValue(i), et, map, depth + 1, out e)) na.SetValue(e, i); }
+				for (int i = 0; i < a.Length; i++) { object e; if (CopyValue(a.GetValue(i), map, out e)) na.SetValue(e, i); }
 				result = na;
 				return true;
 			}
 			Type vt = v.GetType();
 			if (vt.IsGenericType && vt.GetGenericTypeDefinition() == typeof(List<>)) {
-				Type et = vt.GetGenericArguments()[0];
 				IList nl = (IList)Activator.CreateInstance(vt);
-				foreach (object e in (IList)v) { object ne; CopyValue(e, et, map, depth + 1, out ne); nl.Add(ne); }
+				foreach (object e in (IList)v) { object ne; CopyValue(e, map, out ne); nl.Add(ne); }
 				result = nl;
-				return true;
-			}
-			if (vt.IsDefined(typeof(SerializableAttribute), false) && vt.Assembly != typeof(object).Assembly && !typeof(Delegate).IsAssignableFrom(vt) && vt.GetConstructor(Type.EmptyTypes) != null) {
-				object n = Activator.CreateInstance(vt);
-				CopyFields(v, n, vt, map, depth + 1);
-				result = n;
 				return true;
 			}
 			return false;

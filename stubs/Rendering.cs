@@ -72,11 +72,9 @@ namespace UnityEngine {
 	}
 
 	public class Renderer : Component {
-		public bool enabled = true;
 		[SerializeField] Material mat;
 		[NonSerialized] bool instanced;
 
-		public Material sharedMaterial { get { return mat; } set { mat = value; instanced = false; } }
 		// Like the engine, reading material first gives this renderer its own copy of it.
 		public Material material {
 			get {
@@ -107,10 +105,7 @@ namespace UnityEngine {
 		public Mesh mesh;
 	}
 
-	public sealed class Light : Behaviour {
-		public Color color = Color.white;
-		public float intensity = 1;
-	}
+	public sealed class Light : Behaviour {}
 
 	public sealed class LineRenderer : Renderer {
 		[NonSerialized] Vector3[] positions = new Vector3[0];
@@ -127,9 +122,8 @@ namespace UnityEngine {
 
 	public sealed class ParticleSystem : Component {
 		public bool enableEmission = true;
-		public bool isPlaying { get; private set; }
-		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
+		public void Play() {}
+		public void Stop() {}
 	}
 
 	public struct Particle {
@@ -153,8 +147,7 @@ namespace UnityEngine {
 	public sealed class EllipsoidParticleEmitter : ParticleEmitter {}
 
 	public sealed class Animator : Behaviour {
-		public string state { get; private set; }
-		public void Play(string stateName) { state = stateName; }
+		public void Play(string stateName) {}
 	}
 
 	public struct Keyframe {
@@ -168,7 +161,6 @@ namespace UnityEngine {
 
 		// Linear between the keys, clamped at the ends.
 		public float Evaluate(float time) {
-			if (keys == null || keys.Length == 0) return 0;
 			if (time <= keys[0].time) return keys[0].value;
 			for (int i = 1; i < keys.Length; i++)
 				if (time <= keys[i].time) {
@@ -185,8 +177,7 @@ namespace UnityEngine {
 		public AudioClip clip;
 		public float pitch = 1;
 		public float volume = 1;
-		public bool isPlaying { get; private set; }
-		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
+		public void Play() {}
+		public void Stop() {}
 	}
 }
