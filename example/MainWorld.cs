@@ -100,7 +100,7 @@ public static class MainWorld
 		return biome;
 	}
 
-	// One template per FieldObjectType but None, with the class that serves it.
+	// One template per FieldObjectType but none and None, with the class that serves it.
 	static List<GameObject> FieldObjects()
 	{
 		List<GameObject> list = new List<GameObject>();

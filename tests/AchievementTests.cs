@@ -100,6 +100,12 @@ public class AchievementTests
 		foreach (string gene in locked.Skip(2))
 			printed = g.Do("button " + gene + "\nprint TextGeneUnlockingCost");
 		Assert.Contains("You unlocked all the genes. Awesome work!", printed);
+
+		// After a reload the genes stay unlocked, and an unlocked gene is not sold again.
+		printed = g.Do("key l\nframes 5\nbutton Button_GeneMenu\nbutton " + locked[0] + "\nprint TextGeneUnlockingCost");
+		Assert.Contains("You unlocked all the genes. Awesome work!", printed);
+		Assert.Equal(System.Enum.GetValues(typeof(GeneNames)).Length, GeneManager.allUnlockedGenes.Count);
+		Assert.Equal(GeneManager.allGenes.Count, GeneManager.allUnlockedGenes.Count);
 		Assert.Equal("", g.Exceptions());
 	}
 

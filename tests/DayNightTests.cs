@@ -76,6 +76,26 @@ public class DayNightTests
 		Assert.Equal("", g.Exceptions());
 	}
 
+	// A hiding place rustles at the day start while something hides in it, again for a later hider.
+	[Fact]
+	public void HidingPlaceRustlesForEachHider()
+	{
+		Game g = Turns.Start();
+		Field field = Game.F(18, 15);
+		float y = field.transform.position.y;
+		for (int i = 0; i < 2; i++)
+		{
+			field.GetHidingPlace().eventSomethingHidding = true;
+			Turns.Calm();
+			Turns.EndDay(g);
+			Assert.NotEqual(y, field.transform.position.y);
+			// The hider leaves; the rustle ends, and after its wait the coroutine.
+			field.GetHidingPlace().eventSomethingHidding = false;
+			g.Do("seconds 11");
+			Assert.Equal(y, field.transform.position.y);
+		}
+	}
+
 	// No regrowth after a drought, one berry after a plain night.
 	[Fact]
 	public void BushesRegrowByTheNightsWeather()

@@ -24,16 +24,16 @@ public class DaycycleTests
 		SoundManager sound = Game.Get<SoundManager>("SoundManager");
 		Near(lights.startAmbientColor, RenderSettings.ambientLight);
 		Assert.Equal(90, DiskAngle(), 1);
-		g.Do("button Button_EndDay\nframes 16");
+		g.Do("button Button_EndDay\nframes 17");
 		Near(lights.dawnAmbientColor, RenderSettings.ambientLight);
-		Assert.True(sound.musicDay.volume < 0.1f && sound.musicNight.volume > 0.9f, "night music");
-		g.Do("frames 46");
+		Assert.Equal(new[] { 0f, 1f }, new[] { sound.musicDay.volume, sound.musicNight.volume });
+		g.Do("frames 45");
 		Near(Color.blue, RenderSettings.ambientLight);
 		g.Do("frames 31");
 		Assert.Equal(180, DiskAngle(), 1);
 		g.Do("button Button_CloseEvents\nframes 61");
 		Near(lights.startAmbientColor, RenderSettings.ambientLight);
-		Assert.True(sound.musicDay.volume > 0.9f && sound.musicNight.volume < 0.1f, "day music");
+		Assert.Equal(new[] { 1f, 0f }, new[] { sound.musicDay.volume, sound.musicNight.volume });
 		Assert.Equal(2, PhasesManager.daysSurvived);
 		// The night's end turns the disk; the day start ending a frame later finds it turning: ignored.
 		Assert.Equal(270, DiskAngle(), 1);
@@ -44,6 +44,13 @@ public class DaycycleTests
 		Assert.Equal(10 / 3f, s2.x - s1.x, 2);
 		foreach (Vector3 s in new Vector3[] { s1, s2 })
 			Assert.Equal(24, Vector3.Distance(s, sun), 2);
+
+		// Tension holds the day melody down; at dusk it fades on from there, not from full.
+		Game.Chef.Environment.MeetCarnivore(Game.F(17, 15));
+		g.Do("frames 17");
+		Assert.Equal(0, sound.musicDayMelody.volume);
+		g.Do("button Button_EndDay\nframes 1");
+		Assert.Equal(0, sound.musicDayMelody.volume);
 		Assert.Equal("", g.Exceptions());
 	}
 

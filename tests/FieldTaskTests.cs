@@ -40,6 +40,16 @@ public class FieldTaskTests
 		Assert.False(adam.lightSelected.enabled);
 		Assert.Empty(FieldsWithButtons());
 
+		// The next animal shown keeps no damage mark of the one before; without strength, no Attack icon.
+		adam.myAgeDamage = 2;
+		g.Do("click @Adam\nframes 2\nclick @Adam\nframes 2");
+		Game.Chef.Animals.MeetWildAnimal(Game.F(17, 15));
+		Animal wild = Game.F(17, 15).animalOnMe;
+		wild.valueStrength = 0;
+		Assert.Contains("Ability_Attack: inactive", g.Do("click @" + wild.myName + "\nframes 2\nprint Ability_Attack"));
+		Assert.Equal(Color.grey, Game.Get<MeshRenderer>("Age_0").material.color);
+		g.Do("click @" + wild.myName + "\nframes 2");
+
 		adam.myAgeLevel = AgeLevel.Baby;
 		g.Do("click @Adam\nframes 2");
 		Assert.Null(AnimalManager.animalInHand);
@@ -84,7 +94,7 @@ public class FieldTaskTests
 		g.Do("task Explore " + field.name + "\nframes 5");
 		Assert.False(field.IsUnexplored());
 		Assert.Null(field.GetHidingPlace());
-		Assert.Equal(FieldObjectType.None, field.futureFieldObjectType);
+		Assert.Equal(FieldObjectType.none, field.futureFieldObjectType);
 		Assert.True(field.fieldObjects.Count <= 1);
 		Assert.Equal(explored + 1, Game.Chef.Environment.allExploredFields.Count);
 		Assert.Equal(1, Game.Chef.Environment.exploredGrasFieldCount);
@@ -99,6 +109,11 @@ public class FieldTaskTests
 		button.myField.futureFieldObjectType = FieldObjectType.BerryBushGrass;
 		adam.valueSmelling = 2;
 		Assert.Contains("\"Smells like food!\"", g.Do("pointer " + button.name + "\nframes 1\nprint TextFieldInfo\npointer\nframes 1"));
+		// One drawn empty stays empty however often it is hovered, and when it is explored.
+		button.myField.futureFieldObjectType = FieldObjectType.None;
+		string hover = "pointer " + button.name + "\nframes 1\npointer\nframes 1\n";
+		g.Do(hover + hover + hover + "task Explore " + button.myField.name + "\nframes 5");
+		Assert.Empty(button.myField.fieldObjects);
 		Assert.Equal("", g.Exceptions());
 	}
 

@@ -9,6 +9,8 @@ public class FightTests
 	{
 		Game g = Turns.Start();
 		GameChef chef = Game.Chef;
+		// A bush under the carnivore: the attack is one of the options behind More.
+		chef.Environment.SwitchField(Game.F(17, 15), FieldObjectType.BerryBushGrass, true);
 		chef.Environment.MeetCarnivore(Game.F(17, 15));
 		Carnivore carnivore = chef.Animals.allCarnivoresList[0];
 		Game.Get<Animal>("@Adam").valueStrength = 8;
@@ -35,6 +37,10 @@ public class FightTests
 		Field cactus = Game.F(15, 15);
 		cactus.floorType = FieldFloorType.Savanna;
 		chef.Environment.SwitchField(cactus, FieldObjectType.Cactus, true);
+		// At strength 2 no attack on the bush is offered, and no button is left behind.
+		adam.valueStrength = 2;
+		g.Do("click @Adam\nframes 2\nclick @Adam\nframes 2");
+		Assert.DoesNotContain(Object.FindObjectsOfType<ButtonTask>(), b => b.transform.parent == null);
 		adam.valueStrength = 3;
 
 		g.Do("click @Adam\nframes 2\ntask AttackEnvironment Field_17_15\nframes 2");

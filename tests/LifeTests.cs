@@ -79,4 +79,19 @@ public class LifeTests
 		Turns.EndDay(g);
 		Assert.Single(Game.Chef.Animals.allAnimalsList);
 	}
+
+	// A new animal's name can hold every syllable of its sex, the last ones ("lur", "mi") too.
+	[Fact]
+	public void NamesDrawEverySyllable()
+	{
+		Random.InitState(1);
+		string male = "", female = "";
+		for (int i = 0; i < 200; i++)
+		{
+			male += Animal_PropertyGenerator.GenerateName(Sex.male).ToLower() + " ";
+			female += Animal_PropertyGenerator.GenerateName(Sex.female).ToLower() + " ";
+		}
+		Assert.Contains("lur", male);
+		Assert.Contains("mi", female);
+	}
 }

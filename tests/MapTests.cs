@@ -172,7 +172,7 @@ public class MapTests
 		Assert.Equal(FieldObjectType.Stone, field.fieldObjects.Single().objectType);
 		Assert.Same(field, field.fieldObjects[0].field);
 		Assert.Same(field.transform, field.fieldObjects[0].transform.parent);
-		Assert.Equal(FieldObjectType.None, field.futureFieldObjectType);
+		Assert.Equal(FieldObjectType.none, field.futureFieldObjectType);
 		Assert.Contains(field, env.allExploredFields);
 		Assert.DoesNotContain(field, env.allUnexploredFields);
 		Assert.DoesNotContain(field, env.allTerritoryBorderFields);

@@ -46,7 +46,7 @@ public class MenuTests
 			Game.Get<Animal>("@Adam").myAgeDamage = 18;
 			Game.Chef.Ressources.berryCount = 0;
 			string s = g.Do("click @Adam\nframes 2\ntask Move Field_17_15\nframes 2\nprint TextEvents\nprint Button_Restart");
-			Assert.Contains("\"Game Over - No more animals\\nYou survived 1 days\"", s);
+			Assert.Contains("\"Game Over - No more food\\nYou survived 1 days\"", s);
 			Assert.Contains("Button_Restart: active", s);
 
 			s = g.Do("button Button_Restart\nframes 2\nprint TutorialCanvas\nprint NormalCanvas");

@@ -29,9 +29,8 @@ public class Animal_PropertyGenerator
 		int slices = UnityEngine.Random.Range (2, 4);
 		if (inSex == Sex.male) {
 			for (int i = 0; i < slices; i++) {
-				// Draws 1 to 7, so only the first seven male syllables can appear; cases 8 to 11
-				// are never reached.
-				int rndSlice = UnityEngine.Random.Range (1, 8);
+				// Draws 1 to 11, one of the male syllables.
+				int rndSlice = UnityEngine.Random.Range (1, 12);
 				switch (rndSlice) {
 				case 1:
 					output += "duk";
@@ -70,9 +69,8 @@ public class Animal_PropertyGenerator
 			}
 		} else if (inSex == Sex.female) {
 			for (int i = 0; i < slices; i++) {
-				// Draws 1 to 8, so only the first eight female syllables can appear; cases 9 to 12
-				// are never reached.
-				int rndSlice = UnityEngine.Random.Range (1, 9);
+				// Draws 1 to 12, one of the female syllables.
+				int rndSlice = UnityEngine.Random.Range (1, 13);
 				switch (rndSlice) {
 				case 1:
 					output += "ana";

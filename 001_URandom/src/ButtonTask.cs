@@ -144,7 +144,7 @@ public class ButtonTask : MonoBehaviour, IPointerEnterHandler, IPointerExitHandl
                     
                     // The predicted object type is computed on the first hover and cached on the
                     // field, so later hovers show the same prediction.
-                    if(myField.futureFieldObjectType == FieldObjectType.None)
+                    if(myField.futureFieldObjectType == FieldObjectType.none)
                     {
                         myField.futureFieldObjectType = chef.Environment.GetFutureFieldObjectType(myField);
                     }

@@ -6,7 +6,7 @@ public enum FieldFloorType { Gras, Savanna, Tundra }
 
 public enum FieldFunctionType { None, Empty, BirthPlace, FoodSource, Hidder, Obstacle }
 
-public enum FieldObjectType { None, BerryBushGrass, BerryBushDesert, BerryBushTundra, Cactus, RabbitBurrow, DugUp, HighGrass, LowGrass, Nest, Snow, Stone, TreeOak, TreeFir, TreeAcacia }
+public enum FieldObjectType { none, None, BerryBushGrass, BerryBushDesert, BerryBushTundra, Cactus, RabbitBurrow, DugUp, HighGrass, LowGrass, Nest, Snow, Stone, TreeOak, TreeFir, TreeAcacia }
 
 public enum Sex { male, female, unDefined }
 

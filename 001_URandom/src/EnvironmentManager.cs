@@ -199,7 +199,7 @@ public class EnvironmentManager : MonoBehaviour
         field.fieldObjects.Clear();
 
         PlaceFieldObject(field, type);
-        field.futureFieldObjectType = FieldObjectType.None;
+        field.futureFieldObjectType = FieldObjectType.none;
 
         UpdateFieldLists();
 
@@ -298,7 +298,7 @@ public class EnvironmentManager : MonoBehaviour
 
     public void DetermineFutureFieldObject(Field field)
     {
-        if (field.futureFieldObjectType == FieldObjectType.None)
+        if (field.futureFieldObjectType == FieldObjectType.none)
         {
             field.futureFieldObjectType = GetFutureFieldObjectType(field);
         }

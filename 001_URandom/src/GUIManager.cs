@@ -352,9 +352,7 @@ public class GUIManager : MonoBehaviour {
                     break;
 
                 case AbilityName.Attack:
-                    // The attack icon uses movement radius rather than strength; change this only
-                    // together with its game meaning.
-                    if (inAnimal.valueMovementRadius < 1)
+                    if (inAnimal.valueStrength < 1)
                     {
                         abilityIcons[i].SetActive(false);
                     }
@@ -501,9 +499,9 @@ public class GUIManager : MonoBehaviour {
 			}
 		}
 
-		for (int i = 0; i < inMaxAge - 1; i ++)
+		for (int i = 0; i < inMaxAge; i ++)
 		{
-            // Grey pass walks age slots from the top index down to 1, so slot 0 is left untouched;
+            // Grey pass walks age slots from the top index down to 0;
             // inMaxAge must not exceed ageGameObjects.Count.
             this.ageGameObjects[inMaxAge - 1 - i].GetComponent<Renderer>().material.color = Color.grey;
 		}
@@ -892,10 +890,8 @@ public class GUIManager : MonoBehaviour {
     //Displays the attack button
     private GameObject CheckDisplayAttackButton(Field inField, Animal inAnimal)
 	{
-		// The offer condition allows a berry bush at strength above 1, but the branch below needs
-		// strength above 2. At strength 2 the button is instantiated and null is returned.
 		if((inField.preyOnMe != null && inAnimal.valueStrength >= inField.preyOnMe.GetComponent<Prey_Rabbit>().defense && inField.preyOnMe.GetComponent<Prey_Rabbit>().isCautious == false 
-            || (inField.HasCarnivoreOnIt() && inField.HasObjectOfFunctionType(FieldFunctionType.Hidder) == false ) || (inField.GetBerryBush() && inAnimal.valueStrength > 1)))
+            || (inField.HasCarnivoreOnIt() && inField.HasObjectOfFunctionType(FieldFunctionType.Hidder) == false ) || (inField.GetBerryBush() && inAnimal.valueStrength > 2)))
 		{
             UnityEngine.Debug.Log ("ATTACKING POSSIBLE");
 			GameObject taskButton = Instantiate(allTasksButtons[6]);
@@ -1585,13 +1581,15 @@ public class GUIManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// Copies the task and sprite of a hidden button onto an option button and wires the matching
-    /// click handler.
+    /// Copies the task, sprite and target of a hidden button onto an option button and wires the
+    /// matching click handler.
     /// </summary>
     private void DisplayMutipleTaskButtonOptions(ButtonTask inRefButton, Field inField, ButtonTask inTaskButton)
     {
         UnityEngine.Debug.Log("TASK " + inRefButton.myTask);
         inTaskButton.myTask = inRefButton.myTask;
+        inTaskButton.myCarnivore = inRefButton.myCarnivore;
+        inTaskButton.myPrey = inRefButton.myPrey;
         inTaskButton.gameObject.GetComponent<Image>().sprite = inRefButton.gameObject.GetComponent<Image>().sprite;
 
         switch (inRefButton.myTask)

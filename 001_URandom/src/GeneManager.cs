@@ -16,11 +16,15 @@ public static class GeneManager
     public static int amountOfGenesUnlocked;
 
 	/// <summary>
-	/// Fills allGenes on every call without clearing it, so a second call adds duplicate genes.
+	/// Fills allGenes only while it is empty, so a second call keeps the genes and their unlocked
+	/// flags.
 	/// </summary>
 	public static void StartManuell()
 	{
-		CreateAllGenes();
+		if( allGenes.Count == 0 )
+		{
+			CreateAllGenes();
+		}
 		// Builds the unlocked list only while it is empty, so genes unlocked earlier stay
 		// unlocked.
 		DenfineGenesAtGameStart();
@@ -205,10 +209,10 @@ public static class GeneManager
             if (geneName.myGeneName.ToString() == inGeneName)
             {
                 Debug.Log("Name fits");
-                // Checks the gene's own unlocked flag, which is never set to true here, so the
-                // same gene can be unlocked and charged for again.
+                // Checks the gene's own unlocked flag, so a gene is unlocked and charged for once.
                 if (geneName.unlocked == false)
                 {
+                    geneName.unlocked = true;
                     Debug.Log("All unlocked genes: " + allUnlockedGenes.Count);
                     RessourcesManager.genePoints -= GeneManager.geneUnlockingCost;
                     allUnlockedGenes.Add(geneName);

@@ -54,8 +54,8 @@ public class HidingPlace : MonoBehaviour
     // -------------------------------------------------------------------------
     public void StartCoroutineAnimalIsHidding()
     {
-        // Guard so a second call cannot start a second coroutine; the flag is never reset, so it
-        // runs at most once per component.
+        // Guard so a second call cannot start a second coroutine while one runs; the flag is
+        // cleared when it ends.
         if (!coroutineWasStarted)
         {
             // The parent is what shakes, and its position at this moment is the rest position the
@@ -87,6 +87,7 @@ public class HidingPlace : MonoBehaviour
 
             yield return new WaitForSeconds(10);
         }
+        coroutineWasStarted = false;
     }
     // -------------------------------------------------------------------------
     public void Loop()

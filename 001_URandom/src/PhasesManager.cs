@@ -106,9 +106,9 @@ public class PhasesManager
 				chef.Gui.buttonCloseEvents.gameObject.SetActive(false);
 				chef.Gui.iconEvents.gameObject.SetActive(false);
 				
-				// A berry count of -1 or less is taken to mean the game was lost to starvation;
+				// A berry count of 0 or less is taken to mean the game was lost to starvation;
 				// anything else is reported as no animals left.
-				if (chef.Ressources.berryCount <= -1) {
+				if (chef.Ressources.berryCount <= 0) {
 					chef.Gui.textEvents.text += " - No more food";
 				} else {
 					chef.Gui.textEvents.text += " - No more animals";

@@ -83,24 +83,25 @@ public class SoundManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// Fades run over about half a second and always start from full or from silence, not from the
-    /// current volume. The loop can end just short of 0 or 1, and fades started together on one
-    /// source overlap.
+    /// Fades run over about half a second from the source's volume when the fade starts, and end
+    /// at full or at silence. Fades started together on one source overlap.
     /// </summary>
     IEnumerator FadeMusic(AudioSource inSource, TransitionType inTransition, float inFadeTime = .5f)
     {
         float startTime = Time.time;
+        float startVolume = inSource.volume;
         while (startTime + inFadeTime > Time.time)
         {
             if (inTransition == TransitionType.on)
             {
-                inSource.volume = Mathf.Lerp(0, 1, (Time.time - startTime) / inFadeTime);
+                inSource.volume = Mathf.Lerp(startVolume, 1, (Time.time - startTime) / inFadeTime);
             }
             else if (inTransition == TransitionType.off)
             {
-                inSource.volume = Mathf.Lerp(1, 0, (Time.time - startTime) / inFadeTime);
+                inSource.volume = Mathf.Lerp(startVolume, 0, (Time.time - startTime) / inFadeTime);
             }
             yield return null;
         }
+        inSource.volume = inTransition == TransitionType.on ? 1 : 0;
     }
 }
