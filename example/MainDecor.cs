@@ -41,16 +41,24 @@ public static class MainDecor
 		Camera ui = SceneKit.Add<Camera>("UICamera", cam.transform);
 		chef.Gui.uiCamera = ui;
 
-		// The older camera style (KameraBewegen: mouse drift, Tab overview) drives the main camera in
-		// place of the rig when the example is started with --kamera; the two would fight.
+		// The older camera style (KameraBewegen: mouse drift and Tab overview, or with --kamera follow
+		// the tribe) drives the main camera in place of the rig when the example is started with
+		// --kamera; the two would fight. The main camera then starts off the rig, at KameraBewegen's
+		// normal view, where the reference camera stands.
 		GameObject reference = SceneKit.Obj("ReferenceCamera");
 		reference.transform.position = new Vector3(0, 32.67f, -26.0853f);
 		reference.transform.eulerAngles = new Vector3(37, 0, 0);
 		reference.AddComponent<Camera>().enabled = false;
 		KameraBewegen kamera = reference.AddComponent<KameraBewegen>();
-		kamera.tribeFollowMode = false;
+		kamera.tribeFollowMode = MainScene.kameraFollow;
 		kamera.enabled = MainScene.kameraBewegen;
 		wasd.enabled = zoomPan.enabled = !MainScene.kameraBewegen;
+		if (MainScene.kameraBewegen)
+		{
+			cam.transform.SetParent(null);
+			cam.transform.position = reference.transform.position;
+			cam.transform.rotation = reference.transform.rotation;
+		}
 
 		SceneKit.Obj("TribeFollow").AddComponent<FollowTribe>();
 	}
@@ -82,6 +90,8 @@ public static class MainDecor
 		GameObject plane = SceneKit.Obj("DaycyclePlane");
 		plane.transform.position = rotator.transform.position;
 		plane.AddComponent<BoxCollider>().size = new Vector3(20, 20, 0.1f);
+		// ChangeDaycycle's drag looks for the plane on layer 8 only.
+		plane.layer = 8;
 	}
 
 	static void Decoration(GameChef chef)

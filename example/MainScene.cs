@@ -3,6 +3,7 @@ public static class MainScene
 {
 	public static bool exhibitionBuild;
 	public static bool kameraBewegen;   // set by Program's --kamera
+	public static bool kameraFollow;    // set by Program's --kamera follow
 
 	public static void Build()
 	{

@@ -27,7 +27,12 @@ public class Program
 			else if (args[i] == "--exhibition")
 				exhibition = true;
 			else if (args[i] == "--kamera")
+			{
 				MainScene.kameraBewegen = true;
+				MainScene.kameraFollow = i + 1 < args.Length && args[i + 1] == "follow";
+				if (MainScene.kameraFollow)
+					i++;
+			}
 			else
 				scene = args[i];
 		}

@@ -11,6 +11,7 @@ namespace UnityEngine {
 		Transform t;
 
 		public string tag = "Untagged";
+		public int layer;
 
 		public GameObject(string name) {
 			this.name = name;

@@ -1,6 +1,7 @@
-// Stand-in for the engine: cameras, physics queries and plain holders for rendering, particles,
-// animation and audio. Nothing is drawn, played or simulated; what is set is kept.
+// Stand-in for the engine: cameras, raycasts against box colliders and plain holders for rendering,
+// particles, animation and audio. Nothing is drawn, played or simulated; what is set is kept.
 using System;
+using System.Collections.Generic;
 
 namespace UnityEngine {
 
@@ -50,10 +51,40 @@ namespace UnityEngine {
 		public Collider collider;
 	}
 
-	// No colliders are simulated, so nothing is ever hit.
+	// Rays hit the enabled BoxColliders of active objects, each an axis-aligned box at the object's
+	// position plus its centre, its size times the object's scale (rotation is left out). A ray that
+	// starts inside a box does not hit it. Hits come nearest first; nothing else is simulated.
 	public static class Physics {
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo) { hitInfo = new RaycastHit(); return false; }
-		public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance, int layerMask) { return new RaycastHit[0]; }
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo) {
+			RaycastHit[] hits = RaycastAll(ray.origin, ray.direction, float.PositiveInfinity, ~0);
+			hitInfo = hits.Length > 0 ? hits[0] : new RaycastHit();
+			return hits.Length > 0;
+		}
+
+		public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance, int layerMask) {
+			Vector3 d = direction.normalized;
+			List<RaycastHit> hits = new List<RaycastHit>();
+			foreach (GameObject go in Engine.objects) {
+				if (go.destroyed || !go.activeInHierarchy || (layerMask & 1 << go.layer) == 0) continue;
+				foreach (Component c in go.components) {
+					BoxCollider box = c as BoxCollider;
+					if (box == null || box.destroyed || !box.enabled) continue;
+					Vector3 mid = go.transform.position + box.center, half = Vector3.Scale(box.size, go.transform.lossyScale) / 2;
+					float[] o = { origin.x - mid.x, origin.y - mid.y, origin.z - mid.z }, dir = { d.x, d.y, d.z }, h = { half.x, half.y, half.z };
+					// Slabs: the ray is inside the box between the largest entry and the smallest exit.
+					float near = float.NegativeInfinity, far = maxDistance;
+					for (int i = 0; i < 3; i++) {
+						float lo = -h[i] - o[i], hi = h[i] - o[i];
+						if (dir[i] == 0) { if (lo > 0 || hi < 0) far = float.NegativeInfinity; continue; }
+						near = Math.Max(near, Math.Min(lo / dir[i], hi / dir[i]));
+						far = Math.Min(far, Math.Max(lo / dir[i], hi / dir[i]));
+					}
+					if (near >= 0 && near <= far) hits.Add(new RaycastHit { point = origin + d * near, collider = box });
+				}
+			}
+			hits.Sort((x, y) => (x.point - origin).sqrMagnitude.CompareTo((y.point - origin).sqrMagnitude));
+			return hits.ToArray();
+		}
 	}
 
 	public class Collider : Component {

@@ -74,6 +74,43 @@ public class CameraTests
 		Assert.True(cam.position.y < 32.7f, "back down: " + cam.position);
 	}
 
+	// Job 19: a right click on a field moves the rig's target onto the field's top.
+	[Fact]
+	public void RightClickMovesTargetOntoField()
+	{
+		var g = new Game("Main", seed: 1);
+		g.Do("frames 150");
+		Vector3 top = Game.F(18, 12).transform.position + new Vector3(0, 0.5f, 0);
+		Vector3 s = Camera.main.WorldToScreenPoint(top);
+		g.Do("mouse " + (int)s.x + " " + (int)s.y + "\nkey Mouse1 2\nframes 3");
+		Assert.True(Vector3.Distance(top, Pos("CameraTarget")) < 0.1f, top + " " + Pos("CameraTarget"));
+	}
+
+	// Job 19: a right drag pans the rig by the angle the mouse sweeps around its target on the map.
+	[Fact]
+	public void RightDragPans()
+	{
+		var g = new Game("Main", seed: 1);
+		g.Do("frames 30\nmouse 700 300\nkey Mouse1 30\nframes 5\nmouse 300 300\nframes 25");
+		float yaw = Game.Get<Transform>("CameraRig").eulerAngles.y;
+		Assert.True(yaw > 10 && yaw < 350, "pans: " + yaw);
+	}
+
+	// Job 19: KameraBewegen in follow mode (--kamera follow) trails the tribe's centre at its normal view.
+	[Fact]
+	public void FollowModeEasesToTribe()
+	{
+		MainScene.kameraBewegen = MainScene.kameraFollow = true;
+		var g = new Game("MainDevelopment1", seed: 1);
+		MainScene.kameraBewegen = MainScene.kameraFollow = false;
+		g.Do("frames 30\nclick @Adam\nframes 2\ntask Move Field_17_15\nframes 150");
+		Animal[] tribe = Object.FindObjectsOfType<Animal>();
+		Vector3 centre = new Vector3(0, 32.67f, -26.0853f);
+		foreach (Animal a in tribe)
+			centre += a.transform.position / tribe.Length;
+		Assert.True(Vector3.Distance(centre, Camera.main.transform.position) < 0.1f, centre + " " + Camera.main.transform.position);
+	}
+
 	// The rig's target stays in its area however long a key is held.
 	[Fact]
 	public void RigStaysInItsArea()
