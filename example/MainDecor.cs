@@ -89,8 +89,9 @@ public static class MainDecor
 
 		GameObject plane = SceneKit.Obj("DaycyclePlane");
 		plane.transform.position = rotator.transform.position;
-		plane.AddComponent<BoxCollider>().size = new Vector3(20, 20, 0.1f);
-		// ChangeDaycycle's drag looks for the plane on layer 8 only.
+		// Covers the handle's circle (radius 3) but reaches no higher than the floor (y = 0), so no ray
+		// from the camera to a field stops on it. ChangeDaycycle's drag looks for it on layer 8 only.
+		plane.AddComponent<BoxCollider>().size = new Vector3(20, 6.6f, 0.1f);
 		plane.layer = 8;
 	}
 

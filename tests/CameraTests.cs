@@ -84,6 +84,12 @@ public class CameraTests
 		Vector3 s = Camera.main.WorldToScreenPoint(top);
 		g.Do("mouse " + (int)s.x + " " + (int)s.y + "\nkey Mouse1 2\nframes 3");
 		Assert.True(Vector3.Distance(top, Pos("CameraTarget")) < 0.1f, top + " " + Pos("CameraTarget"));
+		// From the map's south edge, the ray to a field north of z = 0 passes over the day-cycle set.
+		g.Do("key S 60\nframes 120");
+		top = Game.F(22, 11).transform.position + new Vector3(0, 0.5f, 0);
+		s = Camera.main.WorldToScreenPoint(top);
+		g.Do("mouse " + (int)s.x + " " + (int)s.y + "\nkey Mouse1 2\nframes 3");
+		Assert.True(Vector3.Distance(top, Pos("CameraTarget")) < 0.1f, top + " " + Pos("CameraTarget"));
 	}
 
 	// Job 19: a right drag pans the rig by the angle the mouse sweeps around its target on the map.
