@@ -78,7 +78,7 @@ public class PhasesManager
     {
         Debug.Log( this.currentPhase + " end" );
         // The phase's End returns the next phase, which then starts at once.
-        if (disk != null) disk.Turn();
+        disk.Turn();
         this.currentPhase = this.currentPhase.End();
         this.StartPhase();
     }
