@@ -39,6 +39,14 @@ public class CameraTests
 		g.Do("key E 60\nframes 60");
 		yaw = Game.Get<Transform>("CameraRig").eulerAngles.y;
 		Assert.True(yaw > 270, "E pans back: " + yaw);
+
+		// Given an object to look at, the camera turns toward it a little each frame.
+		Transform cam = Game.Get<Transform>("Camera");
+		zoom.lookAt = Game.F(10, 5).gameObject;
+		g.Do("frames 1");
+		float off = Vector3.Distance(cam.forward, (zoom.lookAt.transform.position - cam.position).normalized);
+		g.Do("frames 150");
+		Assert.True(off > 0.1f && Vector3.Distance(cam.forward, (zoom.lookAt.transform.position - cam.position).normalized) < 0.01f, "eases: " + off);
 		Assert.Equal("", g.Exceptions());
 	}
 
@@ -92,14 +100,21 @@ public class CameraTests
 		Assert.True(Vector3.Distance(top, Pos("CameraTarget")) < 0.1f, top + " " + Pos("CameraTarget"));
 	}
 
-	// Job 19: a right drag pans the rig by the angle the mouse sweeps around its target on the map.
+	// Job 19: a right drag pans the rig by the angle the mouse sweeps around its target on the map,
+	// also with the camera's own easing on, under which the rig keeps its scale until a zoom.
 	[Fact]
 	public void RightDragPans()
 	{
-		var g = new Game("Main", seed: 1);
-		g.Do("frames 30\nmouse 700 300\nkey Mouse1 30\nframes 5\nmouse 300 300\nframes 25");
-		float yaw = Game.Get<Transform>("CameraRig").eulerAngles.y;
-		Assert.True(yaw > 10 && yaw < 350, "pans: " + yaw);
+		foreach (bool easing in new[] { false, true })
+		{
+			var g = new Game("Main", seed: 1);
+			Game.Get<CameraNew>("Camera").useAlphaLerping = easing;
+			g.Do("frames 30");
+			Assert.Equal(Vector3.one, Game.Get<Transform>("CameraRig").localScale);
+			g.Do("mouse 700 300\nkey Mouse1 30\nframes 5\nmouse 300 300\nframes 25");
+			float yaw = Game.Get<Transform>("CameraRig").eulerAngles.y;
+			Assert.True(yaw > 10 && yaw < 350, "pans: " + yaw);
+		}
 	}
 
 	// Job 19: KameraBewegen in follow mode (--kamera follow) trails the tribe's centre at its normal view.

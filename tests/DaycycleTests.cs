@@ -61,19 +61,27 @@ public class DaycycleTests
 	{
 		var g = new Game("Main", seed: 1);
 		Transform rotator = Game.Get<Transform>("DaycycleRotator"), middle = Game.Get<Transform>("WorldMiddle");
-		g.Do("frames 2");
+		// From the map's south edge the disk is in view.
+		g.Do("frames 150\nkey S 60\nframes 120");
 		Vector3 r0 = rotator.forward, m0 = middle.forward;
-		g.Do("hover DaycycleSun\nmouse 100 100\nkey Mouse0 6\nframes 2");
+		string west = ScreenPoint(new Vector3(5.5f, -3.3f, 0)), east = ScreenPoint(new Vector3(11.5f, -3.3f, 0));
+		g.Do("hover DaycycleSun\nmouse " + west + "\nkey Mouse0 6\nframes 2");
 		Vector3 r1 = rotator.forward;
 		Assert.True((r1 - r0).magnitude > 0.1f && (middle.forward - m0).magnitude > 0.02f, "drag: " + r1 + " " + middle.forward);
-		g.Do("mouse 900 700\nframes 2");
+		g.Do("mouse " + east + "\nframes 2");
 		Vector3 r2 = rotator.forward;
 		Assert.True((r2 - r1).magnitude > 0.1f, "follows the mouse: " + r2);
 		g.Do("frames 3");
 		r2 = rotator.forward;
-		g.Do("mouse 100 100\nframes 2");
+		g.Do("mouse " + west + "\nframes 2");
 		Assert.True((r2 - rotator.forward).magnitude < 1e-4f, "released");
 		Assert.Equal("", g.Exceptions());
+	}
+
+	static string ScreenPoint(Vector3 world)
+	{
+		Vector3 s = Camera.main.WorldToScreenPoint(world);
+		return (int)s.x + " " + (int)s.y;
 	}
 
 	static Vector3 Pos(string name)

@@ -37,11 +37,14 @@ public class FightTests
 		Field cactus = Game.F(15, 15);
 		cactus.floorType = FieldFloorType.Savanna;
 		chef.Environment.SwitchField(cactus, FieldObjectType.Cactus, true);
-		// At strength 2 no attack on the bush is offered, and no button is left behind.
-		adam.valueStrength = 2;
-		g.Do("click @Adam\nframes 2\nclick @Adam\nframes 2");
-		Assert.DoesNotContain(Object.FindObjectsOfType<ButtonTask>(), b => b.transform.parent == null);
-		adam.valueStrength = 3;
+		// At strength 2 no attack on the bush is offered, at 3 it is, behind More; either way no
+		// button is left behind.
+		foreach (int strength in new[] { 2, 3 })
+		{
+			adam.valueStrength = strength;
+			g.Do("click @Adam\nframes 2\nclick @Adam\nframes 2");
+			Assert.DoesNotContain(Program.SceneObjects(), o => o.GetComponent<ButtonTask>() != null && o.transform.parent == null);
+		}
 
 		g.Do("click @Adam\nframes 2\ntask AttackEnvironment Field_17_15\nframes 2");
 		Assert.Null(bush.GetBerryBush());

@@ -583,12 +583,12 @@ public class Animal : MonoBehaviour
         if (GetComponent<Carnivore>() == null)
         {
             #region gene call
-            // Only the names "Adam" and "Eve" fill the gene array. Any other name reaches
-            // SetAnimalProperties with an empty array and fails there.
+            // "Adam" takes the first gene set; "Eve" and any other name, such as the parameterless
+            // call's "NO_NAME", take the second.
             if (inName == "Adam")
             {
-                // Only Adam gets a field here. Eve's myField must already be set before this call,
-                // because line 608 uses it.
+                // Only Adam gets a field here. For the other names myField must already be set
+                // before this call, because it is used below.
                 myField = manager.chef.Environment.startField;
 
                 myGeneArray[1, 0] = GeneManager.GetGene(GeneNames.EarsMedium);
@@ -618,7 +618,7 @@ public class Animal : MonoBehaviour
                 myGeneArray[6, 0].immunityLetter = immunityLetter1;
                 myGeneArray[6, 1].immunityLetter = immunityLetter2;
             }
-            else if (inName == "Eve")
+            else
             {
 
                 myGeneArray[1, 0] = GeneManager.GetGene(GeneNames.EarsMedium);
@@ -642,13 +642,11 @@ public class Animal : MonoBehaviour
                 myGeneArray[6, 0] = GeneManager.GetGene(GeneNames.ImmunityGene);
                 myGeneArray[6, 1] = GeneManager.GetGene(GeneNames.ImmunityGene);
 
-                // For Eve the genes receive the letters held before the assignments just below, so
-                // the genes and the fields can end up different.
-                myGeneArray[6, 0].immunityLetter = immunityLetter1;
-                myGeneArray[6, 1].immunityLetter = immunityLetter2;
-
                 immunityLetter1 = 1;
                 immunityLetter2 = 21;
+
+                myGeneArray[6, 0].immunityLetter = immunityLetter1;
+                myGeneArray[6, 1].immunityLetter = immunityLetter2;
             }
             #endregion gene call
 

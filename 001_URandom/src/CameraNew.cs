@@ -49,6 +49,9 @@ public class CameraNew : MouseClickDrag
 		StartMouse ();
 		transform.LookAt (transform.parent.transform);
 		chef = GameObject.Find ("GameChef").GetComponent<GameChef> ();
+		// The rig starts at its targets, so it is not scaled to zero before the first zoom.
+		zoom = targetZoom;
+		pan = targetPan;
 	}
 	
 	/// <summary>
@@ -140,6 +143,7 @@ public class CameraNew : MouseClickDrag
 					float perDragPanStart = dragPanStart - rOrig;
 					if (enableMouseRotByDrag) {
 						targetPan = perDragPanStart;
+						modifiedPanByKey = true;
 					}
 				}
 			}
@@ -181,8 +185,8 @@ public class CameraNew : MouseClickDrag
 		if (lookAt != null) {
 			lookAtLerp (lookAt.transform);
 		}
-		// With the alpha at 0 the zoom freezes, so drag pans and released keys settle only while
-		// some alpha remains.
+		// With the alpha at 0 the zoom freezes, so released keys settle only while some alpha
+		// remains; a drag keeps the pan alpha up like a held key.
 		zoom = zoom * (1.0f - currentAlphaZoom) + (targetZoom) * currentAlphaZoom;
 		transform.parent.localScale = new Vector3 (zoom, zoom, zoom);
 		
@@ -200,15 +204,15 @@ public class CameraNew : MouseClickDrag
 	} // end of update
 	
 	/// <summary>
-	/// startPosition refers to this same transform, so after LookAt both Lerps blend the transform
-	/// with itself and change nothing.
+	/// Eases the camera from where it stood toward facing the target, by alphaLookAt each frame.
 	/// </summary>
 	void lookAtLerp (Transform lookTarget)
 	{
 		// calculate
-		Transform startPosition = transform;
+		Vector3 startPosition = transform.position;
+		Quaternion startRotation = transform.rotation;
 		transform.LookAt (lookTarget);
-		transform.position = Vector3.Lerp (transform.position, startPosition.position, alphaLookAt);
-		transform.rotation = Quaternion.Lerp (transform.rotation, startPosition.rotation, alphaLookAt);
+		transform.position = Vector3.Lerp (startPosition, transform.position, alphaLookAt);
+		transform.rotation = Quaternion.Lerp (startRotation, transform.rotation, alphaLookAt);
 	} // entd of lookAt
 }

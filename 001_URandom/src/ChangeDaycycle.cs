@@ -105,8 +105,8 @@ public class ChangeDaycycle : MonoBehaviour {
 			}
 			else
 			{
-				//Else return Vector0 0 0
-				return Vector3.zero;
+				// Another layer-8 collider: the remaining hits are checked.
+				continue;
 			}
 		}
 		

@@ -678,7 +678,7 @@ public class EventManager
         Debug.Log("Event: Surprise Sex");
 
 		// Instantiate tempWildAnimal
-		int tempRandom = Random.Range(1,6);
+		int tempRandom = Random.Range(1,7);
 		// A temporary wild father is created only to pass on genes and is deleted afterwards.
 		Animal tempWildAnimal = chef.Animals.InstantiateAnimal (null);
 		

@@ -449,21 +449,22 @@ public class Field : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Leaves the old field first so it can update its own walkability; moving the carnivore under
-	/// this transform is what makes HasCarnivoreOnIt see it.
+	/// Moving the carnivore under this transform is what makes HasCarnivoreOnIt see it; the old
+	/// field then no longer holds it when it updates its own walkability.
 	/// </summary>
 	public void AddCarnivore(Carnivore carni) {
 
 	    if (carni == null)
 	        return;
 
-        if (carni.myField != null)
-        {
-            carni.myField.RemoveCarnivore();
-        }
-
+        Field oldField = carni.myField;
         carni.transform.parent = this.transform;
         Debug.LogWarning("just set carnivore parent to new field");
+
+        if (oldField != null)
+        {
+            oldField.RemoveCarnivore();
+        }
 
         carni.myField = this;
         Debug.LogWarning("just set carnivore field reference to new field");

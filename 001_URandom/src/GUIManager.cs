@@ -1067,10 +1067,9 @@ public class GUIManager : MonoBehaviour {
 	private void DisplayTerritoryTaskButton(Field tempFieldTerritory)
 	{
 		Animal tempAnimal = AnimalManager.animalInHand;
-        // && binds tighter than ||, so after the tutorial canMove gates movement. During the
-        // tutorial only the listed steps allow moves, and currentlyActiveAchivement must be
-        // non-null there.
-        if (AchievementManager.tutorialFinished == true && AnimalManager.animalInHand.canMove || AchievementManager.currentlyActiveAchivement.myAchievementName == AchievementNames.TutorialMoveAnimal || AchievementManager.currentlyActiveAchivement.myAchievementName == AchievementNames.TutorialFindAnimal || AchievementManager.currentlyActiveAchivement.myAchievementName == AchievementNames.TutorialBirth)
+        // After the tutorial canMove gates movement. During the tutorial only the listed steps
+        // allow moves; the current step is read only then, as it is cleared when the tutorial ends.
+        if (AchievementManager.tutorialFinished == true && AnimalManager.animalInHand.canMove || AchievementManager.tutorialFinished == false && (AchievementManager.currentlyActiveAchivement.myAchievementName == AchievementNames.TutorialMoveAnimal || AchievementManager.currentlyActiveAchivement.myAchievementName == AchievementNames.TutorialFindAnimal || AchievementManager.currentlyActiveAchivement.myAchievementName == AchievementNames.TutorialBirth))
         {
             bool actionPossible = false;
             if (AchievementManager.tutorialFinished == false)
@@ -1223,6 +1222,16 @@ public class GUIManager : MonoBehaviour {
 			tempField.myTaskButton = taskButton.GetComponent<Button>();
 			taskButton.GetComponent<ButtonTask>().myField = tempField;
 			fieldsWithTaskButtons.Add(taskButton.GetComponent<ButtonTask>().myField);
+		}
+
+		// The overwritten buttons are listed too, so RemoveAllTaskButtons destroys them with the rest.
+		foreach (GameObject overwrittenButton in new GameObject[] { taskButtonDig, taskButtonAttack, taskButtonGather, taskButtonScout })
+		{
+			if (overwrittenButton != null && overwrittenButton != taskButton)
+			{
+				overwrittenButton.GetComponent<ButtonTask>().myField = tempField;
+				currenltyDisplayedTasksButtons.Add(overwrittenButton);
+			}
 		}
 
 	}
@@ -1548,9 +1557,8 @@ public class GUIManager : MonoBehaviour {
                 taskButton1.transform.SetParent(taskButtonCanvas, false);
                 taskButton1.transform.parent = taskButtonsBG.transform;
 
-                // The += moves the background itself 2 units left as well, so each option shifts
-                // further along and the panel drifts on repeated opens.
-                taskButton1.transform.position = taskButtonsBG.transform.position += new Vector3(-2, 0, 0);
+                // Each option stands 2 units further left of the panel, which stays in place.
+                taskButton1.transform.position = taskButtonsBG.transform.position + new Vector3(-2, 0, 0);
                 taskButton1.GetComponent<ButtonTask>().myField = inField;
                 taskButton1.GetComponent<ButtonTask>().isTaskSelection = true;
                 displayedTaskOptions.Add(taskButton1);
@@ -1567,7 +1575,7 @@ public class GUIManager : MonoBehaviour {
                 taskButton2.transform.SetParent(taskButtonCanvas, false);
 
                 taskButton2.transform.parent = taskButtonsBG.transform;
-                taskButton2.transform.position = taskButtonsBG.transform.position += new Vector3(-2, 0, 0);
+                taskButton2.transform.position = taskButtonsBG.transform.position + new Vector3(-4, 0, 0);
                 taskButton2.GetComponent<ButtonTask>().myField = inField;
                 taskButton2.GetComponent<ButtonTask>().isTaskSelection = true;
                 displayedTaskOptions.Add(taskButton2);

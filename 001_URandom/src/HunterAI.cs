@@ -263,9 +263,8 @@ public class HunterAI : MonoBehaviour {
                     this.currentState = AIState.ATTACK;
                     this.isInAttackMode = true;
                     Debug.LogWarning("HUNTERAI go to ATTACK state!");
-                    // After switching to ATTACK the method does not return, so it can still wander
-                    // this turn with the new target set.
-                    yield return 0;
+                    // After switching to ATTACK the hunter does not wander this turn.
+                    yield break;
                 }
                 else
                 {
@@ -281,7 +280,7 @@ public class HunterAI : MonoBehaviour {
         {
             Debug.Log("<color=blue>HUNTERAI idle, decided to move");
             decAction = AIAction.MOVE;
-            // A random wander also clears attack mode, even if a target was just chosen.
+            // A random wander also clears attack mode.
             this.isInAttackMode = false;
         }
 

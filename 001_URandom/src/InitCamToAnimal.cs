@@ -9,10 +9,9 @@ public class InitCamToAnimal : MonoBehaviour
 		AnimalManager animalManager = GameObject.Find ("AnimalManager").GetComponent<AnimalManager> ();
 		Animal intro = null;
 		try {
-			// An empty list throws ArgumentOutOfRangeException, which the UnityException catch
-			// does not handle.
+			// An empty list throws ArgumentOutOfRangeException.
 			intro = animalManager.allAnimalsList [0];
-		} catch (UnityException) {
+		} catch (System.ArgumentOutOfRangeException) {
 			Debug.LogWarning ("Cam init could not find animal to look at");
 		}
 		if (intro != null) {

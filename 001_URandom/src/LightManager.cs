@@ -50,7 +50,7 @@ public class LightManager : MonoBehaviour
             yield return null;
         }
 
-        StartCoroutine(LetSunSet());
+        StartCoroutine("LetSunSet");
 
         StopCoroutine("LetDawnCome");
     }
@@ -77,6 +77,9 @@ public class LightManager : MonoBehaviour
 
     IEnumerator LetSunRise()
     {
+        // Stops a running dawn or sunset, so the two fades do not both write the ambient light.
+        StopCoroutine("LetDawnCome");
+        StopCoroutine("LetSunSet");
 
         float ElapsedTime = 0f;
         float TotalTime = 2f;

@@ -67,9 +67,9 @@ public class MouseClickDrag : MonoBehaviour
 			isRealClick [i] = false;
 			isRealDrag [i] = false;
 			if (Input.GetMouseButton (i)) {
-				// A drag starts on the second frame the button is down, so the start position is
-				// one frame late.
-				if (downInPreviousFrame [i]) {
+				// A drag starts on the frame the button goes down, so a press of one frame still
+				// ends in a click.
+				if (downInPreviousFrame [i] || Input.GetMouseButtonDown (i)) {
 					if (isDragActive [i]) {
 						// check if its a real drag and not a very very slow click
 						if (Time.timeSinceLevelLoad - lastDownStart [i] > clickDragThreshold) {

@@ -153,6 +153,7 @@ public class Prey_Rabbit : MonoBehaviour {
         this.transform.position = targetPositions[2];
         chef.Gui.HandleTaskButtons();
         moleAudiosource.clip = moleSounds[0];
+        moleAudiosource.Play();
     }
 
     // Use this for initialization
@@ -231,9 +232,10 @@ public class Prey_Rabbit : MonoBehaviour {
                 respawnCounter++;
             }
         }
-        else
+        else if (!hidding)
         {
-            // While alive, each call starts the come-out move regardless of the hiding flags.
+            // While alive and out, each call starts the come-out move; a hiding prey keeps to its
+            // hide, peek and come-out steps.
             IEnumerator ienum = ComeOutCoroutine();
 
             StartCoroutine(ienum);
@@ -283,7 +285,7 @@ public class Prey_Rabbit : MonoBehaviour {
                 {
                     intCoordFromMyField_X -= 1;
                 }
-                if (intCoordFromMyField_Y + 1 < EnvironmentManager.fieldHeight && intCoordFromMyField_X - 1 > 0)
+                if (intCoordFromMyField_Y + 1 < EnvironmentManager.fieldHeight && intCoordFromMyField_X > 0)
                 {
                     myFieldNew = chef.Environment.GetFieldFromFieldMap(intCoordFromMyField_X, intCoordFromMyField_Y + 1);
                 }

@@ -51,13 +51,13 @@ public class SoundManager : MonoBehaviour {
                 StartCoroutine(FadeMusic(musicNight, TransitionType.on));
                 break;
             case MusicTransitionType.NightToDay:
-                // While tension is on, the day base track stays down at dawn, so the tension
-                // tracks are not mixed with it.
+                // While tension is on, the melody stays down at dawn, as the tension tracks left
+                // it, so it is not mixed with them.
+                StartCoroutine(FadeMusic(musicDay, TransitionType.on));
                 if(!tensionOn)
                 {
-                    StartCoroutine(FadeMusic(musicDay, TransitionType.on));
+                    StartCoroutine(FadeMusic(musicDayMelody, TransitionType.on));
                 }
-                StartCoroutine(FadeMusic(musicDayMelody, TransitionType.on));
                 StartCoroutine(FadeMusic(musicNight, TransitionType.off));
                 break;
             case MusicTransitionType.PeacefulToTension:

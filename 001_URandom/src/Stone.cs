@@ -6,7 +6,7 @@ public class Stone : FieldObject
     {
 
         // randomize orientation
-        int randomRot = Random.Range(0, 300);
+        int randomRot = Random.Range(0, 360);
         transform.eulerAngles = new Vector3(0, randomRot, 0);
 
     }

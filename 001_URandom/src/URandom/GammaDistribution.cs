@@ -26,7 +26,8 @@ namespace URandom
                 x = 1.0f;
                 for (i = 1; i <= ia; i++)
                 {
-                    x *= _rand.NextSingle(true);
+                    // 1 minus a draw in [0, 1) lies in (0, 1], so the product never reaches zero.
+                    x *= 1.0f - _rand.NextSingle(false);
                 }
                 x = (float)-Math.Log(x);
             }
@@ -40,7 +41,7 @@ namespace URandom
                         // random angle without any trig call.
                         do
                         {
-                            v1 = _rand.NextSingle(true);
+                            v1 = 1.0f - _rand.NextSingle(false);
                             v2 = 2.0f * _rand.NextSingle(true) - 1.0f;
                         } while (v1*v1 + v2*v2 > 1.0f);
 
