@@ -1,4 +1,4 @@
-// Splash (part 002): a particle emitter whose particles past the emitter's energy leave splash stamps.
+// Splash: a particle emitter whose particles past the emitter's energy leave splash stamps.
 using UnityEngine;
 
 public static class SplashScene
