@@ -4,8 +4,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 14 (achievements), 16 (gene unlocking) and the event list of job 13; the rules of Achievement
-// and the achievement list.
+// Achievements, gene unlocking and the night events' list; the rules of Achievement and the
+// achievement list.
 public class AchievementTests
 {
 	static List<Transform> Entries(Transform content)

@@ -8,7 +8,7 @@ public class CameraTests
 		return Game.Get<Transform>(name).position;
 	}
 
-	// Job 19: keys, arrows, the screen border and a middle drag move the rig's target; R, F and the
+	// Keys, arrows, the screen border and a middle drag move the rig's target; R, F and the
 	// wheel zoom (the rig's scale), Q and E pan (its yaw).
 	[Fact]
 	public void RigMovesZoomsAndPans()
@@ -50,7 +50,7 @@ public class CameraTests
 		Assert.Equal("", g.Exceptions());
 	}
 
-	// Job 19: the rig starts at the start animal (z 1.5 times the field's); the follow point eases to the tribe.
+	// The rig starts at the start animal (z 1.5 times the field's); the follow point eases to the tribe.
 	[Fact]
 	public void StartsAtAnimalAndFollowsTribe()
 	{
@@ -63,7 +63,7 @@ public class CameraTests
 		Assert.True(Vector3.Distance(Pos("TribeFollow"), field) < before * 0.2f, "follows: " + Pos("TribeFollow") + " " + field);
 	}
 
-	// Job 19: KameraBewegen in mouse mode, started with --kamera in place of the rig: Tab eases into the
+	// KameraBewegen in mouse mode, started with --kamera in place of the rig: Tab eases into the
 	// overview and back.
 	[Fact]
 	public void TabOverview()
@@ -82,7 +82,7 @@ public class CameraTests
 		Assert.True(cam.position.y < 32.7f, "back down: " + cam.position);
 	}
 
-	// Job 19: a right click on a field moves the rig's target onto the field's top.
+	// A right click on a field moves the rig's target onto the field's top.
 	[Fact]
 	public void RightClickMovesTargetOntoField()
 	{
@@ -100,7 +100,7 @@ public class CameraTests
 		Assert.True(Vector3.Distance(top, Pos("CameraTarget")) < 0.1f, top + " " + Pos("CameraTarget"));
 	}
 
-	// Job 19: a right drag pans the rig by the angle the mouse sweeps around its target on the map,
+	// A right drag pans the rig by the angle the mouse sweeps around its target on the map,
 	// also with the camera's own easing on, under which the rig keeps its scale until a zoom.
 	[Fact]
 	public void RightDragPans()
@@ -117,7 +117,7 @@ public class CameraTests
 		}
 	}
 
-	// Job 19: KameraBewegen in follow mode (--kamera follow) trails the tribe's centre at its normal view.
+	// KameraBewegen in follow mode (--kamera follow) trails the tribe's centre at its normal view.
 	[Fact]
 	public void FollowModeEasesToTribe()
 	{

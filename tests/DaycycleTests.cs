@@ -13,7 +13,7 @@ public class DaycycleTests
 		Assert.True(Mathf.Abs(expected.r - actual.r) + Mathf.Abs(expected.g - actual.g) + Mathf.Abs(expected.b - actual.b) < 0.1f, expected + " != " + actual);
 	}
 
-	// Job 20: End Day brings dawn light, then the sunset to blue, night music, a disk turn; after the
+	// End Day brings dawn light, then the sunset to blue, night music, a disk turn; after the
 	// night's events the sun rises back to the day's light and music. The sun runs on its arc.
 	[Fact]
 	public void DuskNightAndSunrise()
@@ -54,7 +54,7 @@ public class DaycycleTests
 		Assert.Equal("", g.Exceptions());
 	}
 
-	// Job 20: dragging the day-cycle sun turns it towards the mouse and tilts the world middle;
+	// Dragging the day-cycle sun turns it towards the mouse and tilts the world middle;
 	// releasing the button ends the drag.
 	[Fact]
 	public void DragDaycycleSun()

@@ -11,7 +11,7 @@ public class DecorationTests
 		return Mathf.Abs(angle / 60 - System.MathF.Round(angle / 60)) < 0.01f;
 	}
 
-	// Job 24: floors turned and coloured at random by biome, the rock turned, fog over the unexplored
+	// Floors turned and coloured at random by biome, the rock turned, fog over the unexplored
 	// map, the clouds, the wobbling mesh over the map's corners, the waiter and the half-screen element.
 	[Fact]
 	public void DecorationShows()
@@ -60,7 +60,7 @@ public class DecorationTests
 		Assert.Equal("", g.Exceptions());
 	}
 
-	// Job 25: particles beyond the emitter's energy leave a splash stamp each, once, gone after 0.5 s.
+	// Particles beyond the emitter's energy leave a splash stamp each, once, gone after 0.5 s.
 	[Fact]
 	public void SplashStamps()
 	{

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 3 to 8: selecting an animal and its tasks on the fields around it, in the developer scene
+// Selecting an animal and its tasks on the fields around it, in the developer scene
 // (no tutorial). Adam starts on Field_16_15 (odd row); Field_17_15 is an explored neighbour and
 // Field_18_15 a covered field beyond it.
 public class FieldTaskTests

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Job 2 (new game), the object draws of job 23, and the map rules of EnvironmentManager the jobs rest on.
+// A new game, the object draws, and the map rules of EnvironmentManager that the game rests on.
 public class MapTests
 {
 	static string[] Names(IEnumerable<Field> fields)
@@ -69,7 +69,7 @@ public class MapTests
 		Assert.Equal("", g.Exceptions());
 	}
 
-	// Job 23: exploring every field (cheat m) draws each one's object by its biome's weights.
+	// Exploring every field (cheat m) draws each one's object by its biome's weights.
 	[Fact]
 	public void ExploredFieldsFollowBiomeWeights()
 	{

@@ -3,7 +3,7 @@ using Xunit;
 
 public class TitleTests
 {
-	// Job 1: Play shows the warning and hides the title; Back brings the title; Credits shows the credits.
+	// Play shows the warning and hides the title; Back brings the title; Credits shows the credits.
 	[Fact]
 	public void PlayCreditsAndBack()
 	{
@@ -17,7 +17,7 @@ public class TitleTests
 		Assert.Equal("", g.Exceptions());
 	}
 
-	// Job 22: the exhibition build reloads the scene 200 s after the mouse last moved.
+	// The exhibition build reloads the scene 200 s after the mouse last moved.
 	[Fact]
 	public void ExhibitionRestartsWhenIdle()
 	{

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Job 15: the tutorial of a new game in round 1. The round counter is static and only a new program
+// The tutorial of a new game in round 1. The round counter is static and only a new program
 // resets it, so each test starts and leaves it at round 1.
 public class TutorialTests : IDisposable
 {

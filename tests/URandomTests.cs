@@ -4,7 +4,7 @@ using NPack;
 using URandom;
 using Xunit;
 
-// Job 23: the random tools of the URandom library.
+// The random tools of the URandom library.
 public class URandomTests
 {
 	[Fact]
