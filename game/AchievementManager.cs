@@ -373,7 +373,7 @@ public class AchievementManager
             }
             else if (inAchiev.myAchievementName == AchievementNames.BreedStrenght5)
             {
-                // The total and 5 or more, matching the text.
+                // Strength 5 or more, as the instruction says.
                 if (tempAnimal.valueStrength >= 5)
                 {
                     inAchiev.solved = true;

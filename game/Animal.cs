@@ -264,8 +264,8 @@ public class Animal : MonoBehaviour
             {
                 // The cold breath draws a new random phase every frame, so the scale jitters
                 // instead of swinging smoothly.
-                float breath1 = Mathf.Sin(Time.time * 1.5f + Mathf.PI * UnityEngine.Random.Range(0f, 1f)) * 0.07f;
-                body.transform.localScale = new Vector3(1 + (breath1) * 0.1f, 1 + (breath1) * 0.3f, 1);
+                float breath = Mathf.Sin(Time.time * 1.5f + Mathf.PI * UnityEngine.Random.Range(0f, 1f)) * 0.07f;
+                body.transform.localScale = new Vector3(1 + (breath) * 0.1f, 1 + (breath) * 0.3f, 1);
             }
             else if (CheckTooHot())
             {
@@ -1331,33 +1331,33 @@ public class Animal : MonoBehaviour
 
             RessourcesManager.genePoints += 1;
 
-            Animal inAnimal = manager.InstantiateAnimal(myField);
+            Animal baby = manager.InstantiateAnimal(myField);
 
-            inAnimal.transform.position = babySlot.position;
+            baby.transform.position = babySlot.position;
             // The baby shares the mother's baby gene array object, with no copy made.
-            inAnimal.myGeneArray = geneArrayMyBaby;
-            inAnimal.SetBirthValues(this, myField);
+            baby.myGeneArray = geneArrayMyBaby;
+            baby.SetBirthValues(this, myField);
             pregnant = false;
 
-            myBaby = inAnimal;
+            myBaby = baby;
 
             myBelly.GetComponent<Renderer>().material.color = valueColor;
             myBelly.SetActive(false);
 
-            GameObject receivedFood = Instantiate(manager.chef.Ressources.foodSpawner, transform.position, Quaternion.identity) as GameObject;
+            GameObject objectSpawner = Instantiate(manager.chef.Ressources.foodSpawner, transform.position, Quaternion.identity) as GameObject;
 
-            Debug.Log(receivedFood.GetComponent<ObjectSpawner>());
+            Debug.Log(objectSpawner.GetComponent<ObjectSpawner>());
 
-            receivedFood.GetComponent<ObjectSpawner>().SpawnObject(1, transform.position, manager.chef, ObjectType.GenePoint);
+            objectSpawner.GetComponent<ObjectSpawner>().SpawnObject(1, transform.position, manager.chef, ObjectType.GenePoint);
 
             // A newborn shows no points and has constitution 0 until GrowUp turns them on.
-            inAnimal.actionPointRenderer[0].gameObject.SetActive(false);
-            inAnimal.actionPointRenderer[1].gameObject.SetActive(false);
-            inAnimal.actionPointRenderer[2].gameObject.SetActive(false);
-            inAnimal.valueConstitution = 0;
+            baby.actionPointRenderer[0].gameObject.SetActive(false);
+            baby.actionPointRenderer[1].gameObject.SetActive(false);
+            baby.actionPointRenderer[2].gameObject.SetActive(false);
+            baby.valueConstitution = 0;
 
-            inAnimal.myAudioSource.clip = animalSounds[0];
-            inAnimal.myAudioSource.Play();
+            baby.myAudioSource.clip = animalSounds[0];
+            baby.myAudioSource.Play();
         }
     }
 

@@ -232,8 +232,7 @@ public class AnimalManager : MonoBehaviour {
 	/// Deletes a carnivore because it has been killed. Well, even carnivores can die.
 	/// Carnivore will be removed from all carnivore list and removed from the object manager.
     public void DeleteCarnivore(Carnivore carni) {
-        // This counter only grows here; Start() resets it to zero, and the field comment says it
-        // counts since the last Loop().
+        // This counter only grows here; Start() resets it to zero.
         defeatedPredatorsCount++;
         // Create food objects where the animal died
         GameObject tempSpawnerF = Instantiate(chef.Ressources.foodSpawner, carni.myField.transform.position, Quaternion.identity) as GameObject;

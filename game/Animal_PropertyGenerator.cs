@@ -9,17 +9,17 @@ public class Animal_PropertyGenerator
 
 	public static Sex GenerateSex ()
 	{
-		Sex del;
+		Sex sex;
 		// Range with int bounds excludes the max, so this yields 1 or 2 with equal odds.
 		int rndInt = UnityEngine.Random.Range (1, 3);
 		if (rndInt == 1) {
 			// male
-			del = Sex.male;
+			sex = Sex.male;
 		} else {
 			// female
-			del = Sex.female;
+			sex = Sex.female;
 		}
-		return del;
+		return sex;
 	}
 
 	public static string GenerateName (Sex inSex)

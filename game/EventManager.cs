@@ -193,7 +193,7 @@ public class EventManager
 	private IEnumerator WaitUntilCarnivoresAreDone()
 	{
 		bool carnisAreAttacking = false;
-		float intWaitTime = 0;
+		float waitTime = 0;
 
 		// Waits 2.5 seconds once if any carnivore is attacking; it does not wait again until all
 		// attacks stop.
@@ -202,12 +202,12 @@ public class EventManager
 			{
 				Debug.Log("Wait a bit, carnivore is attacking!");
 				carnisAreAttacking = true;
-				intWaitTime = 2.5f;
+				waitTime = 2.5f;
 				break;
 			}
 		}
 
-		yield return new WaitForSeconds (intWaitTime);
+		yield return new WaitForSeconds (waitTime);
 		
 		newEvents.Clear ();
 
@@ -340,9 +340,7 @@ public class EventManager
 
 				// Every check runs even after others succeed, and failed checks raise their own
 				// chance, so each call changes state.
-				bool result = tempEvent.myCheckDelegate(tempRandom);
-				
-				if(result)
+				if(tempEvent.myCheckDelegate(tempRandom))
 				{
 					Debug.Log ("-----------" + tempEvent.myEventName + "will happen this night");
 					tempPossibleEvents.Add(tempEvent);
@@ -408,9 +406,9 @@ public class EventManager
 			
 			tempEvents.Sort(delegate(NightEvent event1, NightEvent event2) {
 
-				int evet1 = event1.myChance.myValue;
-				int evet2 = event2.myChance.myValue;
-				return evet1.CompareTo(evet2);
+				int chance1 = event1.myChance.myValue;
+				int chance2 = event2.myChance.myValue;
+				return chance1.CompareTo(chance2);
 			});
 			
 			List<NightEvent> tempChosenEvents = new List<NightEvent>();

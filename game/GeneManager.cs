@@ -187,11 +187,11 @@ public static class GeneManager
 	{
         if (allUnlockedGenes.Count == 0)
         {
-            foreach (Gene geneName in allGenes)
+            foreach (Gene gene in allGenes)
             {
-                if (geneName.unlocked == true)
+                if (gene.unlocked == true)
                 {
-                    allUnlockedGenes.Add(geneName);
+                    allUnlockedGenes.Add(gene);
                 }
             }
         }
@@ -204,18 +204,18 @@ public static class GeneManager
     public static bool UnlockNewGene(string inGeneName)
     {
         Debug.Log("Unlock Gene");
-        foreach (Gene geneName in allGenes)
+        foreach (Gene gene in allGenes)
         {
-            if (geneName.myGeneName.ToString() == inGeneName)
+            if (gene.myGeneName.ToString() == inGeneName)
             {
                 Debug.Log("Name fits");
                 // Checks the gene's own unlocked flag, so a gene is unlocked and charged for once.
-                if (geneName.unlocked == false)
+                if (gene.unlocked == false)
                 {
-                    geneName.unlocked = true;
+                    gene.unlocked = true;
                     Debug.Log("All unlocked genes: " + allUnlockedGenes.Count);
                     RessourcesManager.genePoints -= GeneManager.geneUnlockingCost;
-                    allUnlockedGenes.Add(geneName);
+                    allUnlockedGenes.Add(gene);
                     amountOfGenesUnlocked += 1;
                     GeneManager.geneUnlockingCost = 10 * amountOfGenesUnlocked;
                     Debug.Log("All unlocked genes: " + allUnlockedGenes.Count);
