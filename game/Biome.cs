@@ -41,8 +41,8 @@ public class Biome : MonoBehaviour
 	{
 		// Example: center (10, 5) gives x = (10 - 4) * 0.9130435 - 12 ≈ -6.52 and z = 5 *
 		// 0.9130435 - 8 ≈ -3.43.
-		float x = (center.x + bug_offset) * 0.9130435f + -12f;
-		float y = center.y * 0.9130435f + -8f;
+		float x = (center.x + bug_offset) * EnvironmentManager.fieldDistance - 12f;
+		float y = center.y * EnvironmentManager.fieldDistance - 8f;
 		transform.position = new Vector3 (x, transform.position.y, y);
 	}
 	
@@ -50,8 +50,8 @@ public class Biome : MonoBehaviour
 	{
 		// Exact inverse of SyncCenter: subtract the origin, divide by the scale, then remove
 		// bug_offset.
-		float x = (transform.position.x - -12f) / 0.9130435f - bug_offset;
-		float y = (transform.position.z - -8f) / 0.9130435f;
+		float x = (transform.position.x + 12f) / EnvironmentManager.fieldDistance - bug_offset;
+		float y = (transform.position.z + 8f) / EnvironmentManager.fieldDistance;
 		return new Vector2 (x, y);
 	}
 }

@@ -14,7 +14,7 @@ public class EnvironmentManager : MonoBehaviour
     // The tutorial's fixed cells (16,17) and (16,13) lie on the territory border around this start.
     private const int startFieldX = 16;
     private const int startFieldY = 15;
-    private const float fieldDistance = 0.9130435f;
+    public const float fieldDistance = 0.9130435f;
 
     public GameObject fieldPrefab;
     public List<GameObject> possibleFieldObjects = new List<GameObject>();

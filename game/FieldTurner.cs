@@ -8,8 +8,6 @@ public class FieldTurner : MonoBehaviour {
         // The integer Random.Range excludes 6, so this picks one of the six facings 0..5.
         int randNumber = Random.Range(0, 6);
 
-        Vector3 vectorTemp = new Vector3(transform.eulerAngles.x, randNumber * 60, transform.eulerAngles.z);
-
-        transform.eulerAngles = vectorTemp;
+        transform.eulerAngles = new Vector3(transform.eulerAngles.x, randNumber * 60, transform.eulerAngles.z);
 	}
 }

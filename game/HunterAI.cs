@@ -351,17 +351,17 @@ public class HunterAI : MonoBehaviour {
         }
         else
         {
-            Vector3 inTarget = decField.transform.position;
+            Vector3 targetPosition = decField.transform.position;
             int nr_of_tries = 0;
             int max_tries = 200;
             // The 200-frame cap stops the loop if the lerp never gets within 0.01; the snap after
             // the loop sets the exact position.
-            while (Vector3.Distance(this.transform.position, inTarget) > 0.01f && nr_of_tries < max_tries)
+            while (Vector3.Distance(this.transform.position, targetPosition) > 0.01f && nr_of_tries < max_tries)
             {
                 // Lerping from the current position by deltaTime * 5 covers a share of the
                 // remaining distance each frame, giving an eased approach.
                 float time = Time.deltaTime * 5f;
-                this.transform.position = Vector3.Lerp(this.transform.position, inTarget, time);
+                this.transform.position = Vector3.Lerp(this.transform.position, targetPosition, time);
                 yield return null;
                 nr_of_tries += 1;
             }

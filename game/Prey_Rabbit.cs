@@ -214,9 +214,7 @@ public class Prey_Rabbit : MonoBehaviour {
 
                 UpdateSightField(myField);
 
-                IEnumerator ienum = ComeOutCoroutine();
-
-                StartCoroutine(ienum);
+                StartCoroutine(ComeOutCoroutine());
 
                 this.isCautious = false;
                 this.hidding = false;
@@ -236,9 +234,7 @@ public class Prey_Rabbit : MonoBehaviour {
         {
             // While alive and out, each call starts the come-out move; a hiding prey keeps to its
             // hide, peek and come-out steps.
-            IEnumerator ienum = ComeOutCoroutine();
-
-            StartCoroutine(ienum);
+            StartCoroutine(ComeOutCoroutine());
         }
     }
 
@@ -251,11 +247,11 @@ public class Prey_Rabbit : MonoBehaviour {
         this.transform.eulerAngles = new Vector3(0, (randomAngle *60) - 30, 0);
 
         //convert and check integer values for collection
-        int intCoordFromMyField_X = (int)(Mathf.RoundToInt(inField.fieldCoordinate.x));
-        int intCoordFromMyField_Y = (int)(Mathf.RoundToInt(inField.fieldCoordinate.y));
+        int intCoordFromMyField_X = Mathf.RoundToInt(inField.fieldCoordinate.x);
+        int intCoordFromMyField_Y = Mathf.RoundToInt(inField.fieldCoordinate.y);
 
-        //assign myFieldNew according to the angle
-        Field myFieldNew = new Field();
+        //assign sightField according to the angle
+        Field sightField = new Field();
         // Rows are offset, so the column of a diagonal neighbour depends on row parity. For
         // example, at (4,3) the 30° case keeps x for odd y and returns (4,2), while the 330° case
         // shifts x to 5 and returns (5,2). If a bounds check fails, the freshly made Field is
@@ -270,13 +266,13 @@ public class Prey_Rabbit : MonoBehaviour {
                         intCoordFromMyField_X -= 1;
                     }
 
-                    myFieldNew = chef.Environment.GetFieldFromFieldMap(intCoordFromMyField_X, intCoordFromMyField_Y - 1);
+                    sightField = chef.Environment.GetFieldFromFieldMap(intCoordFromMyField_X, intCoordFromMyField_Y - 1);
                 }
                 break;
             case 90: //rechts
                 if (intCoordFromMyField_X - 1 > 0 && intCoordFromMyField_Y > 0)
                 {
-                    myFieldNew = chef.Environment.GetFieldFromFieldMap(intCoordFromMyField_X-1, intCoordFromMyField_Y);
+                    sightField = chef.Environment.GetFieldFromFieldMap(intCoordFromMyField_X-1, intCoordFromMyField_Y);
                 }
                 
                 break;
@@ -287,7 +283,7 @@ public class Prey_Rabbit : MonoBehaviour {
                 }
                 if (intCoordFromMyField_Y + 1 < EnvironmentManager.fieldHeight && intCoordFromMyField_X > 0)
                 {
-                    myFieldNew = chef.Environment.GetFieldFromFieldMap(intCoordFromMyField_X, intCoordFromMyField_Y + 1);
+                    sightField = chef.Environment.GetFieldFromFieldMap(intCoordFromMyField_X, intCoordFromMyField_Y + 1);
                 }
                 
                 break;
@@ -298,14 +294,14 @@ public class Prey_Rabbit : MonoBehaviour {
                 }
                 if (intCoordFromMyField_Y + 1 < EnvironmentManager.fieldHeight && intCoordFromMyField_X + 1 < EnvironmentManager.fieldWidth)
                 {
-                    myFieldNew = chef.Environment.GetFieldFromFieldMap(intCoordFromMyField_X + 1, intCoordFromMyField_Y + 1);
+                    sightField = chef.Environment.GetFieldFromFieldMap(intCoordFromMyField_X + 1, intCoordFromMyField_Y + 1);
                 }
                 
                 break;
             case 270: //links
                 if (intCoordFromMyField_X +1 < EnvironmentManager.fieldWidth)
                 {
-                    myFieldNew = chef.Environment.GetFieldFromFieldMap(intCoordFromMyField_X + 1, intCoordFromMyField_Y);
+                    sightField = chef.Environment.GetFieldFromFieldMap(intCoordFromMyField_X + 1, intCoordFromMyField_Y);
                 }
                 
                 break;
@@ -316,12 +312,12 @@ public class Prey_Rabbit : MonoBehaviour {
                 }
                 if (intCoordFromMyField_Y - 1 > 0 && intCoordFromMyField_X + 1 < EnvironmentManager.fieldWidth)
                 {
-                    myFieldNew = chef.Environment.GetFieldFromFieldMap(intCoordFromMyField_X, intCoordFromMyField_Y - 1);
+                    sightField = chef.Environment.GetFieldFromFieldMap(intCoordFromMyField_X, intCoordFromMyField_Y - 1);
                 }
                 
                 break;
         }
-        return myFieldNew;
+        return sightField;
     }
 
     public void CheckIfFeelingSave()
@@ -341,8 +337,7 @@ public class Prey_Rabbit : MonoBehaviour {
             if (isDangerInSight || isDangerInSmell)
             {
                 Debug.Log("Mole: I'm in danger!");
-                IEnumerator ienum = HideCoroutine();
-                StartCoroutine(ienum);
+                StartCoroutine(HideCoroutine());
                 feelingSave = false;
                 hidding = true;
                 isCautious = true;
@@ -356,8 +351,7 @@ public class Prey_Rabbit : MonoBehaviour {
             }
             else if (isCautious && hidding)
             {
-                IEnumerator ienum = LookoutCautiousCoroutine();
-                StartCoroutine(ienum);
+                StartCoroutine(LookoutCautiousCoroutine());
                 isCautious = false;
                 feelingSave = false;
                 hidding = true;
@@ -369,8 +363,7 @@ public class Prey_Rabbit : MonoBehaviour {
             }
             else if (hidding)
             {
-                IEnumerator ienum = ComeOutCoroutine();
-                StartCoroutine(ienum);
+                StartCoroutine(ComeOutCoroutine());
                 hidding = false;
                 feelingSave = true;
 
@@ -414,8 +407,8 @@ public class Prey_Rabbit : MonoBehaviour {
 
         chef.Animals.defeatedMolesCount += 1;
         // Drops 5 meat at the model's position through a newly spawned food spawner.
-        GameObject thisFood = Instantiate(chef.Ressources.foodSpawner, myModel.transform.position, Quaternion.identity) as GameObject;
-        thisFood.GetComponent<ObjectSpawner>().SpawnObject(5, myModel.transform.position, chef, ObjectType.Meat);
+        GameObject objectSpawner = Instantiate(chef.Ressources.foodSpawner, myModel.transform.position, Quaternion.identity) as GameObject;
+        objectSpawner.GetComponent<ObjectSpawner>().SpawnObject(5, myModel.transform.position, chef, ObjectType.Meat);
 
         myField.preyOnMe = null;
         // Deactivated rather than destroyed, so CheckIfRespawn can bring it back with its stored

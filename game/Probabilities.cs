@@ -224,14 +224,13 @@ public class Probabilities : MonoBehaviour {
         float one = bag.Next(); // Pull from the bag randomly
 
         // 2. Adding probabilities
-        Dictionary<float, int> myList = new Dictionary<float, int>();
-        myList[1] = 5;
-        myList[2] = 45;
-        myList[3] = 25;
-        myList[4] = 25;
-        // The explicit cast selects the ShuffleBag overload that takes IDictionary<float, int>,
-        // with keys as values and ints as weights summing to 100.
-        bag = rand.ShuffleBag((IDictionary<float, int>)myList);
+        Dictionary<float, int> weights = new Dictionary<float, int>();
+        weights[1] = 5;
+        weights[2] = 45;
+        weights[3] = 25;
+        weights[4] = 25;
+        // Keys are the values and ints their weights, summing to 100.
+        bag = rand.ShuffleBag(weights);
         float two = bag.Next();
 
     }

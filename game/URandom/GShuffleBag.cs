@@ -114,9 +114,9 @@ namespace URandom
 
 			// System.Random.Next(n) returns 0 to n - 1, so any undrawn slot may be picked, and
 			// swapping it to the cursor position keeps it out of the rest of the round.
-			int num = gen.Next(cursor + 1);
-			E result = (E)data[num];
-			data[num] = data[cursor];
+			int index = gen.Next(cursor + 1);
+			E result = (E)data[index];
+			data[index] = data[cursor];
 			data[cursor] = result;
 			cursor--;
 			return result;
