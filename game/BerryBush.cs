@@ -107,7 +107,7 @@ public class BerryBush : FieldObject
             {
                 GameObject tempBerry = Instantiate(chef.Ressources.berry, listAllBerries[i].transform.position, Quaternion.identity) as GameObject;
 
-                ((Renderer)listAllBerries[tempAmountCollectable - 1].GetComponent<Renderer>()).material.color = Color.black;
+                listAllBerries[tempAmountCollectable - 1].GetComponent<Renderer>().material.color = Color.black;
                 tempAmountCollectable--;
 
 
@@ -130,17 +130,17 @@ public class BerryBush : FieldObject
                 var emergencyBreak = 0;
                 var percOnPath = 0.0f;
                 var startTime = Time.time;
-                float duration = 1.25f;
+                float speed = 1.25f;
 
                 while (randPath)
                 {
-                    // Duration works as a speed, so a berry reaches the end after 0.8 s; the frame
-                    // counter stops it after 1000 frames.
-                    percOnPath = (Time.time - startTime) * duration;
+                    // Progress grows by the speed each second, so a berry reaches the end after
+                    // 0.8 s; the frame counter stops it after 1000 frames.
+                    percOnPath = (Time.time - startTime) * speed;
 
                     Vector3 pathPos = randPath.GetPositionOnPath(percOnPath);
 
-                    float tempLerp = (Time.time - startTime) * duration % (1.0f / duration) / 4;
+                    float tempLerp = (Time.time - startTime) * speed % (1.0f / speed) / 4;
                     
                     // A lerp factor above 1 clamps, so the berry jumps straight to the path
                     // position each frame.

@@ -181,16 +181,16 @@ public class GUIManager : MonoBehaviour {
         // leave them behind. Mate buttons sit 1.5 units higher, over the partner.
         if (AnimalManager.animalInHand)
         {
-            foreach (GameObject obj in currenltyDisplayedTasksButtons)
+            foreach (GameObject taskButton in currenltyDisplayedTasksButtons)
             {
 
-                if (obj.GetComponent<ButtonTask>().myTask == AnimalTasks.Mate)
+                if (taskButton.GetComponent<ButtonTask>().myTask == AnimalTasks.Mate)
                 {
-                    obj.transform.position = uiCamera.WorldToScreenPoint(obj.GetComponent<ButtonTask>().myField.transform.position + new Vector3(0, 1.5f, 0));
+                    taskButton.transform.position = uiCamera.WorldToScreenPoint(taskButton.GetComponent<ButtonTask>().myField.transform.position + new Vector3(0, 1.5f, 0));
                 }
                 else
                 {
-                    obj.transform.position = uiCamera.WorldToScreenPoint(obj.GetComponent<ButtonTask>().myField.transform.position);
+                    taskButton.transform.position = uiCamera.WorldToScreenPoint(taskButton.GetComponent<ButtonTask>().myField.transform.position);
                 }
             }
         }
@@ -332,8 +332,7 @@ public class GUIManager : MonoBehaviour {
         for (int i = 0; i < abilityIcons.Count; i++)
         {
             abilityIcons[i].SetActive(true);
-            AbilityName tempName = abilityIcons[i].GetComponent<Ability>().myName;
-            switch (tempName)
+            switch (abilityIcons[i].GetComponent<Ability>().myName)
             {
                 case AbilityName.Move:
                     // Move is hidden only below zero, while the other abilities are hidden below
@@ -403,9 +402,6 @@ public class GUIManager : MonoBehaviour {
 			tempImage.color = Color.grey;
 		}
         
-		int temperatur1 = inTemperatur1;
-		int temperatur2 = inTemperatur2;
-
         if (tooHot || tooCold)
         {
             temperatureWarning.gameObject.SetActive(true);
@@ -427,7 +423,7 @@ public class GUIManager : MonoBehaviour {
 		// Only multiples of 5 from -20 to 60 have a cell, so the loop colours every cell inside
 		// the tolerance range. Example: 0 to 10 colours cells 4, 5 and 6; all other cells keep the
 		// grey set above.
-		for (int i = temperatur1; i <= temperatur2; i ++)
+		for (int i = inTemperatur1; i <= inTemperatur2; i ++)
 		{
 			if(i == -20)
 			{
@@ -527,9 +523,9 @@ public class GUIManager : MonoBehaviour {
 
         // The immunity letters index into this string, so immunityLetter1 and immunityLetter2 must
         // lie in 0..26; index 26 also yields Z.
-        string tylakenString = "ABCDEFGHIJKLMNOPQRSTUVWXYZZ";
-        string letter1 = tylakenString[inAnimal.immunityLetter1].ToString();
-        string letter2 = tylakenString[inAnimal.immunityLetter2].ToString();
+        string immunityLetters = "ABCDEFGHIJKLMNOPQRSTUVWXYZZ";
+        string letter1 = immunityLetters[inAnimal.immunityLetter1].ToString();
+        string letter2 = immunityLetters[inAnimal.immunityLetter2].ToString();
 
         immunityGeneText1.text = letter1;
         immunityGeneText2.text = letter2;
@@ -1293,14 +1289,14 @@ public class GUIManager : MonoBehaviour {
         {
             case "move":
                 textAbilityInfo.text = "Movement Radius\nHow far you can move with 1 action";
-                foreach (Image i in geneIcons)
+                foreach (Image geneIcon in geneIcons)
                 {
-                    GeneIconData temp = i.GetComponent<GeneIconData>();
-                    if (temp.GetMyDisplayedGene()!= null && temp.GetMyDisplayedGene().valueMovementRadius >0)
+                    GeneIconData iconData = geneIcon.GetComponent<GeneIconData>();
+                    if (iconData.GetMyDisplayedGene()!= null && iconData.GetMyDisplayedGene().valueMovementRadius >0)
                     {
-                        if(temp.myHighLight != null)
+                        if(iconData.myHighLight != null)
                         {
-                            temp.myHighLight.gameObject.SetActive(true);
+                            iconData.myHighLight.gameObject.SetActive(true);
                         }
 
                     }
@@ -1310,14 +1306,14 @@ public class GUIManager : MonoBehaviour {
 
             case "gather":
                 textAbilityInfo.text = "Gathering\nHow many berries you gather with 1 action";
-                foreach (Image i in geneIcons)
+                foreach (Image geneIcon in geneIcons)
                 {
-                    GeneIconData temp = i.GetComponent<GeneIconData>();
-                    if (temp.GetMyDisplayedGene() != null && temp.GetMyDisplayedGene().valueCollectingGene > 0)
+                    GeneIconData iconData = geneIcon.GetComponent<GeneIconData>();
+                    if (iconData.GetMyDisplayedGene() != null && iconData.GetMyDisplayedGene().valueCollectingGene > 0)
                     {
-                        if(temp.myHighLight != null)
+                        if(iconData.myHighLight != null)
                         {
-                            temp.myHighLight.gameObject.SetActive(true);
+                            iconData.myHighLight.gameObject.SetActive(true);
                         }
                     }
                 }
@@ -1325,14 +1321,14 @@ public class GUIManager : MonoBehaviour {
 
             case "strenght":
                 textAbilityInfo.text = "Strength\nHow much damage you deal with 1 attack";
-                foreach (Image i in geneIcons)
+                foreach (Image geneIcon in geneIcons)
                 {
-                    GeneIconData temp = i.GetComponent<GeneIconData>();
-                    if (temp.GetMyDisplayedGene() != null && temp.GetMyDisplayedGene().valueStrengthGene > 0)
+                    GeneIconData iconData = geneIcon.GetComponent<GeneIconData>();
+                    if (iconData.GetMyDisplayedGene() != null && iconData.GetMyDisplayedGene().valueStrengthGene > 0)
                     {
-                        if(temp.myHighLight != null)
+                        if(iconData.myHighLight != null)
                         {
-                            temp.myHighLight.gameObject.SetActive(true);
+                            iconData.myHighLight.gameObject.SetActive(true);
                         }
                     }
                 }
@@ -1340,14 +1336,14 @@ public class GUIManager : MonoBehaviour {
 
             case "dig":
                 textAbilityInfo.text = "Digging\nHow many berries you dig up with 1 action";
-                foreach (Image i in geneIcons)
+                foreach (Image geneIcon in geneIcons)
                 {
-                    GeneIconData temp = i.GetComponent<GeneIconData>();
-                    if (temp.GetMyDisplayedGene() != null && temp.GetMyDisplayedGene().valueDiggingGene > 0)
+                    GeneIconData iconData = geneIcon.GetComponent<GeneIconData>();
+                    if (iconData.GetMyDisplayedGene() != null && iconData.GetMyDisplayedGene().valueDiggingGene > 0)
                     {
-                        if(temp.myHighLight != null)
+                        if(iconData.myHighLight != null)
                         {
-                            temp.myHighLight.gameObject.SetActive(true);
+                            iconData.myHighLight.gameObject.SetActive(true);
                         }
                     }
                 }
@@ -1355,14 +1351,14 @@ public class GUIManager : MonoBehaviour {
 
             case "hear":
                 textAbilityInfo.text = "Hearing\nYour ability to identify sounds";
-                foreach (Image i in geneIcons)
+                foreach (Image geneIcon in geneIcons)
                 {
-                    GeneIconData temp = i.GetComponent<GeneIconData>();
-                    if (temp.GetMyDisplayedGene() != null && temp.GetMyDisplayedGene().valueHearing > 0)
+                    GeneIconData iconData = geneIcon.GetComponent<GeneIconData>();
+                    if (iconData.GetMyDisplayedGene() != null && iconData.GetMyDisplayedGene().valueHearing > 0)
                     {
-                        if(temp.myHighLight != null)
+                        if(iconData.myHighLight != null)
                         {
-                            temp.myHighLight.gameObject.SetActive(true);
+                            iconData.myHighLight.gameObject.SetActive(true);
                         }
                     }
                 }
@@ -1370,14 +1366,14 @@ public class GUIManager : MonoBehaviour {
 
             case "smell":
                 textAbilityInfo.text = "Smelling\nYour ability to identify scents";
-                foreach (Image i in geneIcons)
+                foreach (Image geneIcon in geneIcons)
                 {
-                    GeneIconData temp = i.GetComponent<GeneIconData>();
-                    if (temp.GetMyDisplayedGene() != null && temp.GetMyDisplayedGene().valueSmelling > 0)
+                    GeneIconData iconData = geneIcon.GetComponent<GeneIconData>();
+                    if (iconData.GetMyDisplayedGene() != null && iconData.GetMyDisplayedGene().valueSmelling > 0)
                     {
-                        if(temp.myHighLight != null)
+                        if(iconData.myHighLight != null)
                         {
-                            temp.myHighLight.gameObject.SetActive(true);
+                            iconData.myHighLight.gameObject.SetActive(true);
                         }
                     }
                 }
@@ -1390,12 +1386,12 @@ public class GUIManager : MonoBehaviour {
     public void HideAbilityInfo()
     {
         imageAbilityInfo.gameObject.SetActive(false);
-        foreach (Image i in geneIcons)
+        foreach (Image geneIcon in geneIcons)
         {
-            GeneIconData temp = i.GetComponent<GeneIconData>();
-            if (temp.myHighLight != null)
+            GeneIconData iconData = geneIcon.GetComponent<GeneIconData>();
+            if (iconData.myHighLight != null)
             {
-                temp.myHighLight.gameObject.SetActive(false);
+                iconData.myHighLight.gameObject.SetActive(false);
             }
         }
 
@@ -1542,8 +1538,7 @@ public class GUIManager : MonoBehaviour {
             if (inField.taskButtonList[0] != null)
             {
                 taskButtonsBG.SetActive(true);
-                Vector3 temp = inField.transform.position;
-                taskButtonsBG.transform.position = uiCamera.WorldToScreenPoint(temp + new Vector3(0, 1, 0));
+                taskButtonsBG.transform.position = uiCamera.WorldToScreenPoint(inField.transform.position + new Vector3(0, 1, 0));
                 taskButtonsBG.GetComponent<MultipleTasksDisplay>().myPosition = taskButtonsBG.transform.position;
                 // The panel is parented under the More button so it is removed together with it by
                 // DetachChildren and Destroy in RemoveAllTaskButtons.

@@ -30,7 +30,7 @@ public class LightManager : MonoBehaviour
     public void StartALightCoroutine(string inRoutineName)
     {
         sunSetCoroutineFinished = false;
-        StartCoroutine(string.Empty + inRoutineName);
+        StartCoroutine(inRoutineName);
     }
 
      IEnumerator LetDawnCome()

@@ -65,10 +65,10 @@ public class ObjectSpawner : MonoBehaviour {
 					// Berry and meat use the first child of "collectPaths", gene points the third,
 					// so that object needs at least three children ordered this way.
 					Transform randPathT = allCollectPaths.transform.GetChild(0);
-					randPath = (CollectPath)randPathT.gameObject.GetComponent<CollectPath>();
+					randPath = randPathT.gameObject.GetComponent<CollectPath>();
 				} else if (inObjectType == ObjectType.GenePoint) {
 					Transform randPathT = allCollectPaths.transform.GetChild(2);
-					randPath = (CollectPath)randPathT.gameObject.GetComponent<CollectPath>();
+					randPath = randPathT.gameObject.GetComponent<CollectPath>();
 				}
 			}
 
@@ -78,14 +78,14 @@ public class ObjectSpawner : MonoBehaviour {
 			int emergencyBreak = 0;
 			float percOnPath = 0;
 			float startTime = Time.time;
-			float duration = 1.25f;
+			float speed = 1.25f;
 			while(randPath)
 			{
 				// Progress grows by 1.25 per second, so one flight takes 0.8 s, for example 0.4 s
 				// in gives 0.5.
-				percOnPath = (Time.time - startTime) * duration ;
+				percOnPath = (Time.time - startTime) * speed ;
 				Vector3 pathPos = randPath.GetPositionOnPath(percOnPath);
-				float t = ((Time.time - startTime) * duration)%(1 / duration)/4;
+				float t = ((Time.time - startTime) * speed)%(1 / speed)/4;
 				tempBerry.transform.position = Vector3.Lerp(tempBerry.transform.position, pathPos, 4);
 				yield return null;
 				
