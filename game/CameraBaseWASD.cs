@@ -122,28 +122,28 @@ public class CameraBaseWASD : MouseClickDrag
 			Vector2 mouseDifference = GetMouseDirection ();
 			// Drag moves along the camera's flattened right and forward axes, scaled by the pixel
 			// delta since last frame.
-			Vector3 camUp = transform.right;
-			camUp.y = 0.0f;
-			camUp.Normalize ();
-			targetTransform.Translate (camUp * mouseDifference.x * mouseDirectionScale);
-			camUp = transform.forward;
-			camUp.y = 0.0f;
-			camUp.Normalize ();
-			targetTransform.Translate (camUp * mouseDifference.y * mouseDirectionScale);
+			Vector3 dragAxis = transform.right;
+			dragAxis.y = 0.0f;
+			dragAxis.Normalize ();
+			targetTransform.Translate (dragAxis * mouseDifference.x * mouseDirectionScale);
+			dragAxis = transform.forward;
+			dragAxis.y = 0.0f;
+			dragAxis.Normalize ();
+			targetTransform.Translate (dragAxis * mouseDifference.y * mouseDirectionScale);
 		}
 		
 		// Clamping the target, not the camera, bounds where the camera can drift.
 		if (enableMinMaxArea) {
-			Vector3 orDa = targetTransform.position;
-			if (orDa.x > maxX)
-				orDa.x = maxX;
-			if (orDa.x < minX)
-				orDa.x = minX;
-			if (orDa.z > maxZ)
-				orDa.z = maxZ;
-			if (orDa.z < minZ)
-				orDa.z = minZ;
-			targetTransform.position = orDa;
+			Vector3 clampedTarget = targetTransform.position;
+			if (clampedTarget.x > maxX)
+				clampedTarget.x = maxX;
+			if (clampedTarget.x < minX)
+				clampedTarget.x = minX;
+			if (clampedTarget.z > maxZ)
+				clampedTarget.z = maxZ;
+			if (clampedTarget.z < minZ)
+				clampedTarget.z = minZ;
+			targetTransform.position = clampedTarget;
 		}
 		
 		Vector3 o = targetTransform.position;

@@ -137,8 +137,7 @@ public class KameraBewegen : MonoBehaviour
 
         if (Input.GetKeyDown(KeyCode.Tab))
         {
-            bool newBool = !this.overviewMode;
-            this.SetOverview(newBool);
+            this.SetOverview(!this.overviewMode);
         }
         if (ovIsLerping)
         {

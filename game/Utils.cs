@@ -24,8 +24,7 @@ public class Utils
     {
         // Takes the distance going either way round; for example, 10 and 350 in base 360 gives
         // min(20, 340) = 20.
-        float r = Mathf.Min(Mod((a - b), m), Mod((b - a), m));
-        return r;
+        return Mathf.Min(Mod((a - b), m), Mod((b - a), m));
     }
 
 
